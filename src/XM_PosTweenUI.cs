@@ -1,0 +1,62 @@
+using UnityEngine;
+
+// Each UI widget must have at least one Tween component. Keep this class on it to make sure the 
+// initial "from" and "to" with view size calculations are applied to the widget.
+
+public class XM_PosTweenUI : MonoBehaviour
+{
+    public Vector3 InitialPosInEditor;
+    public Vector3 AfterMatchPos;
+    private float offsetX;
+    private float offsetY;
+    private TweenPosition[] PosTweens;
+    /// <summary>
+    /// Reset runs in the editor when the component is added or reset. It records the designed
+    /// position as the baseline.
+    /// </summary>
+    private void Reset()
+    {
+       InitialPosInEditor = transform.localPosition;
+    }
+    void Awake()
+    {
+        PosTweens = gameObject.GetComponents<TweenPosition>();
+
+    }
+    void OnEnable()
+    {
+        AfterMatchPos = transform.localPosition;
+    }
+    void Start()
+    {
+
+        AfterMatchPos = transform.localPosition;
+        // The offset is how far layout moved the widget: editor x 100 moved to x 140 gives +40 on
+        // every tween's from and to.
+        offsetX = AfterMatchPos.x - InitialPosInEditor.x;
+        offsetY = AfterMatchPos.y - InitialPosInEditor.y;
+ 
+        for (int i = 0; i < PosTweens.Length; i++)
+        {
+            PosTweens[i].from.x += offsetX;
+            PosTweens[i].from.y += offsetY;
+            PosTweens[i].to.x += offsetX;
+            PosTweens[i].to.y += offsetY;
+        }
+    }
+
+    /// <summary>
+    /// Offsets are added, not assigned, so each call shifts the tweens by the Start offset once
+    /// more.
+    /// </summary>
+    public void ReMatchPos()
+    {
+        for (int i = 0; i < PosTweens.Length; i++)
+        {
+            PosTweens[i].from.x += offsetX;
+            PosTweens[i].from.y += offsetY;
+            PosTweens[i].to.x += offsetX;
+            PosTweens[i].to.y += offsetY;
+        }
+    }
+}

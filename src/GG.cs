@@ -78,6 +78,7 @@ public class GG : MonoBehaviour
     public void Start()
     {
        // Start runs once on the surviving instance, so these first loads happen once per launch.
+       rewardBasedVideo = RewardBasedVideoAd.Instance;
        RequestBanner();
        RequestInterstitial_Other();
        RequestInterstitial_GameOver();

@@ -187,7 +187,7 @@ public class XM_DamageHandler : MonoBehaviour
 
     /// <summary>
     /// Death spawns are created at the current pose first. The object is then destroyed when there
-    /// is no respawner or the mode is DontRespawn. With RespawnWhenDie it is only deactivated, and
+    /// is no respawner or the mode is DontRespawn. With SamePosition it is only deactivated, and
     /// with any other mode it is left as it is.
     /// </summary>
     public void DestroyObj()
@@ -203,7 +203,7 @@ public class XM_DamageHandler : MonoBehaviour
         if (XM_Respawner == null || XM_Respawner.respawnMode == XM_Respawner.RespawnMode.DontRespawn)
             XM_Utility.Destroy(gameObject);
 
-        if (XM_Respawner != null && XM_Respawner.respawnMode == XM_Respawner.RespawnMode.RespawnWhenDie)
+        if (XM_Respawner != null && XM_Respawner.respawnMode == XM_Respawner.RespawnMode.SamePosition)
         {
             XM_Utility.Activate(gameObject, false);
         }

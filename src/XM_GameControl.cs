@@ -173,7 +173,31 @@ public class XM_GameControl : MonoBehaviour
 		myWeaponCamera = GameObject.FindGameObjectWithTag("WeaponCamera").GetComponent<Camera>();
 		myVP_FPPlayerEventHandler = Player.GetComponent<vp_FPPlayerEventHandler>();
 		gg = GameObject.FindGameObjectWithTag("GG").GetComponent<GG>();
+		OnKillEnemy += OnAddKillCoin;
+		OnHeadshotEnemy += OnAddHeadshotCoin;
+		OnPassLevel += OnShowPassLevelPanel;
+		OnGameOver += OnShowGameOverPanel;
+	}
 
+	void OnDestroy()
+	{
+		OnKillEnemy -= OnAddKillCoin;
+		OnHeadshotEnemy -= OnAddHeadshotCoin;
+		OnPassLevel -= OnShowPassLevelPanel;
+		OnGameOver -= OnShowGameOverPanel;
+	}
+
+	//过关面板和时间奖励
+	void OnShowPassLevelPanel()
+	{
+		XM_Utility.Activate(PassLevelPanel, true);
+		OnUpdateCoin();
+	}
+
+	//游戏结束面板
+	void OnShowGameOverPanel()
+	{
+		XM_Utility.Activate(GameOverPanel, true);
 	}
 
     public void OnHideGuidePanel()
@@ -473,7 +497,7 @@ public class XM_GameControl : MonoBehaviour
 
 		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.evlerix.gunstrike3d");
 		XM_Data.hasClickRateBtn = 1;
-		PlayerPrefs.SetInt ("hasClickReviewBtn", XM_Data.hasClickRateBtn);
+		PlayerPrefs.SetInt ("hasClickRateBtn", XM_Data.hasClickRateBtn);
 		Social.ReportProgress("ACHIEVEMENT_ID_REVIEW", 100.0f, (bool success) => {
 		});
 	}

@@ -69,28 +69,5 @@ public class XM_LevelButton : MonoBehaviour
             }
 
         }
-
-
-        if (XM_Data.CurrentSelectedMap == XM_Data.MyMap.HunterWall)
-        {
-            if (int.Parse(gameObject.name) <= XM_Data.HunterWall_MaxLevelCount)
-            {
-                if (myXM_SoundManager != null)
-                {
-                    myXM_SoundManager.Play2DSound(selectedSound, XM_SoundManager.SoundVolume * 0.5f, 0);
-                }
-
-                XM_Data.HunterWall_LastLevelCount = XM_Data.HunterWall_CurrentLevelCount;
-                XM_Data.HunterWall_CurrentLevelCount = int.Parse(gameObject.name);
-            }
-            else
-            {
-                if (myXM_SoundManager != null)
-                {
-                    myXM_SoundManager.Play2DSound(selectedSound, XM_SoundManager.SoundVolume * 0.5f, 0);
-                }
-            }
-
-        }
     }
 }

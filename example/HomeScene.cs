@@ -89,7 +89,10 @@ public static class HomeScene
         h.BlackScreen = Host.Obj("BlackScreen", ui, null, false);
         h.tipsLabel = Label("Tips", ui, false);
         h.tipsLabel.gameObject.AddComponent<Animation>();
-        // The Play menu: hidden at start; Play loads the Loading scene.
+        // Awake hides MenuPanel and no script shows it again (a widget of the engine's scene does),
+        // so the tabs and their contents sit on HomePanel where taps reach them, and MenuPanel
+        // keeps only the Play button. Widgets also open and close the exit and setting panels,
+        // so those are kept open.
         h.MenuPanel = Host.Obj("MenuPanel", ui, null, false);
         h.PlayBtn = Btn("PlayBtn", h.MenuPanel.transform);
 

@@ -46,7 +46,7 @@ public static class LevelScene
         XM_DrawNodeLine nodes = path.AddComponent<XM_DrawNodeLine>();
         nodes.lay = 1;
         nodes.patrolNodes = new Transform[3];
-        for (int i = 0; i < 3; i++) nodes.patrolNodes[i] = Point("PatrolNode" + i, path.transform, new Vector3(10 * i - 10, 2, 25)).transform;
+        for (int i = 0; i < 3; i++) nodes.patrolNodes[i] = Point("PatrolNode" + i, path.transform, new Vector3(10 * i - 10, 0.1f, 25)).transform;
         for (int i = 0; i < 12; i++) Point("EnemyRespawnPoint" + i, path.transform, new Vector3(4 * i - 22, 0, 30), "EnemyRespawnPoint").transform.rotation = Quaternion.Euler(0, 180, 0);
         for (int i = 0; i < 3; i++) Point("CrateRespawnPoint" + i, null, new Vector3(5 * i - 5, 0, 10), "CrateRespawnPoint");
 
@@ -96,6 +96,7 @@ public static class LevelScene
         gc.ControllerOther = Host.Obj("ControllerOther", main);
         gc.ShootCollider = Button("AttackBtn", gc.ControllerOther.transform, control).gameObject.AddComponent<BoxCollider>();
         gc.CrouchBtn = Button("CrouchBtn", gc.ControllerOther.transform, control);
+        gc.CrouchBtn.gameObject.AddComponent<UISprite>();
         gc.CrouchBtn.normalSprite = gc.CrouchBtn.hoverSprite = gc.CrouchBtn.pressedSprite = gc.CrouchBtn.disabledSprite = "Crouch";
         gc.JumpBtn = Button("JumpBtn", gc.ControllerOther.transform, control).gameObject;
         gc.SetBtn = Button("SetBtn", gc.ControllerOther.transform, control).gameObject;
@@ -117,7 +118,6 @@ public static class LevelScene
         gc.GuidePanel = Host.Obj("GuidePanel", main, null, false);
         TweenPosition guideTween = gc.GuidePanel.AddComponent<TweenPosition>();
         guideTween.enabled = false;
-        guideTween.to = new Vector3(0, 0, 0);
         guideTween.from = new Vector3(0, -800, 0);
         gc.GuidePanel.AddComponent<XM_PosTweenUI>();
         gc.PauseTipsLabel = Host.Obj("PauseTipsLabel", gc.GuidePanel.transform, null, false);
@@ -130,8 +130,12 @@ public static class LevelScene
         tips.AddComponent<Animation>();
         tips.AddComponent<ObjDisable>();
         Host.Obj("LoadingLabel", main, null, false).AddComponent<LoadingText>();
+        GameObject blood = Host.Obj("BloodSplat", main);
+        blood.AddComponent<UISprite>().alpha = 0.45f;
+        blood.AddComponent<XM_ResetUIState>();
 
         // The player: controller, health, inventory and the weapons under its camera.
+        // On a layer of its own, so the enemies' sight lines (Default and Enemy) end at it, not on it.
         GameObject player = Host.Obj("Player", null, "Player", false);
         player.layer = 30;
         CharacterController body = gc.PlayerCharacterController = player.AddComponent<CharacterController>();
@@ -153,7 +157,6 @@ public static class LevelScene
         Host.Obj("WeaponCamera", eye.transform, "WeaponCamera").AddComponent<Camera>();
         Transform models = Host.Obj("WeaponModels", main).transform;
         foreach (string gun in Guns) Host.Obj(gun, models);
-        GameObject m4a1SliBtn = null;
         for (int i = 0; i < Guns.Length; i++)
         {
             string gun = Guns[i];
@@ -177,7 +180,7 @@ public static class LevelScene
             shooter.ProjectilePrefab = playerBullet;
             shooter.AnimationFire = Anim(gun + "_shoot", 0.2f);
             shooter.SoundFire = Host.Clip(gun + "_fire", 0.5f);
-            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Anim(gun + "_reload", 2.5f);
+            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Anim(gun + "_reload", 2 + i / 10f);
             w.AddComponent<XM_SetReloadTime>();
             Clips(w.AddComponent<XM_WeaponSound>());
             XM_WeaponDisplay display = w.AddComponent<XM_WeaponDisplay>();
@@ -187,7 +190,7 @@ public static class LevelScene
                 w.AddComponent<Animation>();
                 XM_M4A1Set m4a1 = w.AddComponent<XM_M4A1Set>();
                 Clips(m4a1);
-                m4a1.M4A1SliBtn = m4a1SliBtn = Button("M4A1SliBtn", main, w, false).gameObject;
+                m4a1.M4A1SliBtn = Button("M4A1SliBtn", main, w, false).gameObject;
                 m4a1.my_VP_FPWeapon = weapon;
                 m4a1.my_VP_FPWeaponShoot = shooter;
                 m4a1.my_VP_FPWeaponReloader = w.GetComponent<vp_FPWeaponReloader>();

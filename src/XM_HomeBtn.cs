@@ -1771,6 +1771,7 @@ public class XM_HomeBtn : MonoBehaviour
                 {
                     LevelBGs[i].spriteName = "MiniMap";
                     LevelBGs[i].color = Color.green;
+                    LevelLabels[i].enabled = true;
                 }
 
             }

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using GoogleMobileAds.Api;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -30,10 +33,26 @@ public abstract class GameTest : IDisposable
     protected static void Restart()
     {
         Engine.Reset();
+        foreach ((FieldInfo field, object value) in statics) field.SetValue(null, value);
+        Advertisement.TestReady = false;
+        RewardBasedVideoAd.Instance.TestLoaded = false;
+    }
+
+    static readonly List<(FieldInfo, object)> statics = Snapshot();
+
+    /// <summary> The game's static fields as they stand before any test runs. </summary>
+    static List<(FieldInfo, object)> Snapshot()
+    {
+        var list = new List<(FieldInfo, object)>();
         foreach (Type type in typeof(XM_Data).Assembly.GetTypes())
         {
-            if (type.TypeInitializer != null && !type.ContainsGenericParameters) type.TypeInitializer.Invoke(null, null);
+            if (type.ContainsGenericParameters) continue;
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly) list.Add((field, field.GetValue(null)));
+            }
         }
+        return list;
     }
 
     /// <summary> Loads the scene as the game does and runs its first frames. </summary>

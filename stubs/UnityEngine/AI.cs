@@ -5,7 +5,7 @@ namespace UnityEngine.AI
     /// <summary>
     /// Each frame, while enabled on an active object with a destination and not stopped, the agent
     /// moves straight toward the destination on the ground plane (keeping its height) at speed,
-    /// facing where it goes, until stoppingDistance from it.
+    /// facing where it goes. The calls need an active, enabled agent, as the engine's do.
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
@@ -13,17 +13,6 @@ namespace UnityEngine.AI
         bool m_HasPath, m_Stopped;
 
         public float speed { get; set; } = 3.5f;
-        public float stoppingDistance { get; set; }
-        public bool updateRotation { get; set; } = true;
-        public Vector3 velocity { get; private set; }
-        public bool hasPath { get { return m_HasPath; } }
-        public Vector3 destination { get { return m_HasPath ? m_Destination : transform.position; } set { SetDestination(value); } }
-        public float remainingDistance { get { return m_HasPath ? Flat(m_Destination - transform.position).magnitude : 0f; } }
-        public bool isStopped
-        {
-            get { return m_Stopped; }
-            set { if (Usable("isStopped")) m_Stopped = value; }
-        }
 
         public bool SetDestination(Vector3 target)
         {
@@ -34,7 +23,6 @@ namespace UnityEngine.AI
         }
         public void Stop() { if (Usable("Stop")) m_Stopped = true; }
         public void Resume() { if (Usable("Resume")) m_Stopped = false; }
-        public void ResetPath() { m_HasPath = false; }
 
         bool Usable(string what)
         {
@@ -43,19 +31,16 @@ namespace UnityEngine.AI
             return false;
         }
 
-        static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
-
         internal void Tick()
         {
-            velocity = Vector3.zero;
             if (!m_HasPath || m_Stopped || Time.deltaTime <= 0f) return;
-            Vector3 to = Flat(m_Destination - transform.position);
+            Vector3 to = m_Destination - transform.position;
+            to.y = 0f;
             float distance = to.magnitude;
-            if (distance <= stoppingDistance || distance < 1e-4f) return;
+            if (distance < 1e-4f) return;
             Vector3 dir = to / distance;
-            transform.position += dir * Mathf.Min(speed * Time.deltaTime, distance - stoppingDistance);
-            velocity = dir * speed;
-            if (updateRotation) transform.rotation = Quaternion.LookRotation(dir);
+            transform.position += dir * Mathf.Min(speed * Time.deltaTime, distance);
+            transform.rotation = Quaternion.LookRotation(dir);
         }
     }
 }

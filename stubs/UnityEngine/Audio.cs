@@ -6,14 +6,12 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         AudioClip() { }
-        public int samples { get; private set; }
-        public int channels { get; private set; }
-        public int frequency { get; private set; }
+        int samples, frequency;
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
     }
 
@@ -23,7 +21,6 @@ namespace UnityEngine
         bool m_Playing;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
         public float spatialBlend { get; set; }
@@ -41,6 +38,5 @@ namespace UnityEngine
             m_Playing = true;
         }
         public void Stop() { m_Playing = false; }
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 }

@@ -22,13 +22,11 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, value, options); }
     }
 
     /// <summary> A component that can be enabled; for scripts, enabling runs OnEnable and disabling OnDisable. </summary>
@@ -55,12 +53,7 @@ namespace UnityEngine
         public static void print(object message) { Debug.Log(message); }
 
         /// <summary> Calls the method of that name after time seconds of scaled time. </summary>
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
 
         /// <summary> Runs the routine up to its first yield now, then once per frame as it asks. </summary>
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
@@ -84,9 +77,6 @@ namespace UnityEngine
         }
         /// <summary> Stops every coroutine of this script started by that method name. </summary>
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(c => c.owner == this && c.methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(c => c.owner == this && c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { Engine.StopCoroutines(c => c.owner == this); }
     }
 
     public class YieldInstruction { }
@@ -106,7 +96,6 @@ namespace UnityEngine
     {
         internal readonly MonoBehaviour owner;
         internal readonly string methodName;
-        internal readonly IEnumerator root;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal object waitFor;      // null: next frame; WaitForSeconds; WaitForEndOfFrame; Coroutine
@@ -116,7 +105,6 @@ namespace UnityEngine
         internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
         {
             this.owner = owner;
-            this.root = root;
             this.methodName = methodName;
             stack.Push(root);
         }

@@ -27,13 +27,13 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public MethodInfo method;
-            public float due, rate;
+            public float due;
             public bool cancelled;
         }
 
         /// <summary>
         /// Runs one frame of dt unscaled seconds: pending scene load, Start of new scripts, Update,
-        /// agents, due Invokes, coroutines, LateUpdate, trigger checks, end-of-frame coroutines,
+        /// agents, due Invokes, coroutines, trigger checks, end-of-frame coroutines,
         /// then the destroys that are due.
         /// </summary>
         public static void Step(float dt)
@@ -52,7 +52,6 @@ namespace UnityEngine
                 }
                 RunInvokes();
                 RunCoroutines();
-                foreach (MonoBehaviour b in Behaviours.ToArray()) if (Running(b)) CallMessage(b, "LateUpdate");
                 Physics.CheckTriggers();
                 s_EndOfFrame = true;
                 RunCoroutines();
@@ -297,7 +296,7 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour owner, string name, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour owner, string name, float time)
         {
             MethodInfo m = Method0(owner.GetType(), name);
             if (m == null)
@@ -305,17 +304,7 @@ namespace UnityEngine
                 Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + name + " couldn't be called.");
                 return;
             }
-            s_Invokes.Add(new InvokeCall { owner = owner, method = m, due = Time.time + time, rate = rate });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string name)
-        {
-            foreach (InvokeCall i in s_Invokes) if (i.owner == owner && (name == null || i.method.Name == name)) i.cancelled = true;
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return s_Invokes.Exists(i => !i.cancelled && i.owner == owner && (name == null || i.method.Name == name));
+            s_Invokes.Add(new InvokeCall { owner = owner, method = m, due = Time.time + time });
         }
 
         static void RunInvokes()
@@ -323,8 +312,7 @@ namespace UnityEngine
             foreach (InvokeCall i in s_Invokes.ToArray())
             {
                 if (i.cancelled || i.owner.destroyed || Time.time < i.due) continue;
-                if (i.rate > 0f) i.due += i.rate;
-                else i.cancelled = true;
+                i.cancelled = true;
                 Call(i.owner, i.method, null, false);
             }
             s_Invokes.RemoveAll(i => i.cancelled || i.owner.destroyed);
@@ -504,7 +492,6 @@ namespace UnityEngine
                 Behaviours.RemoveAll(b => b.destroyed);
             }
             SceneName = scene;
-            Time.SceneLoaded();
             try { SceneManager.RaiseLoaded(new Scene(scene), mode); }
             catch (Exception e) { Fail(e, null, "sceneLoaded(" + scene + ")"); }
         }
@@ -598,7 +585,14 @@ namespace UnityEngine
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 if (f.IsDefined(typeof(NonSerializedAttribute), false) || !Copyable(f.FieldType, depth)) continue;
-                f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                object value = f.GetValue(src);
+                // A serialized field (public or [SerializeField]) is never null after the engine's copy:
+                // a missing string, array, list or [Serializable] object comes out empty.
+                if (value == null && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    value = f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType, true);
+                }
+                f.SetValue(dst, CopyValue(value, map, depth));
             }
         }
 

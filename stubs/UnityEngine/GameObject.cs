@@ -10,12 +10,7 @@ namespace UnityEngine
         internal bool activeSelfField = true, dontDestroyOnLoad, deactivating, dying;
         readonly Transform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool register)
         {
             this.name = name;
@@ -28,7 +23,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public bool activeSelf { get { return activeSelfField; } }
         public bool activeInHierarchy
@@ -92,20 +86,11 @@ namespace UnityEngine
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components) if (c.GetType().Name == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in components) if (c is T t) list.Add(t);
             return list.ToArray();
-        }
-        public Component[] GetComponents(Type type)
-        {
-            return components.FindAll(c => type.IsInstanceOfType(c)).ToArray();
         }
 
         /// <summary> Self first, then the children depth-first; active objects only unless includeInactive. </summary>
@@ -128,16 +113,6 @@ namespace UnityEngine
             }
             foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                if (!t.gameObject.activeInHierarchy) continue;
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
-        }
 
         /// <summary>
         /// Calls the method of that name (public or not) on every script of the active object, with
@@ -152,18 +127,6 @@ namespace UnityEngine
             bool received = activeInHierarchy && Engine.Deliver(this, methodName, hasValue, value);
             if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-
-        /// <summary> SendMessage to this object and all its active descendants. </summary>
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            foreach (Transform t in GetComponentsInChildren<Transform>())
-            {
-                received |= Engine.Deliver(t.gameObject, methodName, value != null, value);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 
         /// <summary> The first active object of that name; "a/b" names a path of parents. </summary>
         public static GameObject Find(string name)

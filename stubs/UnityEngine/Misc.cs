@@ -13,27 +13,20 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
-            timeSinceLevelLoad += deltaTime;
         }
-        internal static void SceneLoaded() { timeSinceLevelLoad = 0f; }
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = timeSinceLevelLoad = 0f;
+            time = deltaTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
@@ -61,7 +54,6 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         /// <summary> Draws nothing. </summary>
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f, bool depthTest = true) { }
     }
 
     /// <summary> Draws nothing. </summary>
@@ -72,7 +64,6 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }
         public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     public static class Application
@@ -89,24 +80,11 @@ namespace UnityEngine
     /// <summary> There is no achievement service: every report fails. </summary>
     public static class Social
     {
+        /// <summary> Logs the report; there is no achievement service, so the callback gets false. </summary>
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
+            Debug.Log("ReportProgress: " + achievementID);
             if (callback != null) callback(false);
-        }
-    }
-
-    public static class Resources
-    {
-        /// <summary> Every live object of the type, active or not (the host's lookups). </summary>
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (GameObject go in Engine.Objects.ToArray())
-            {
-                if (go is T g) list.Add(g);
-                foreach (Component c in go.components) if (c is T t) list.Add(t);
-            }
-            return list.ToArray();
         }
     }
 
@@ -150,7 +128,7 @@ namespace UnityEngine
         /// <summary> Drops what is in memory; the next access reads the file again. </summary>
         internal static void Forget() { s_Data = null; }
 
-        public static void Save()
+        static void Save()
         {
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> kv in Data)
@@ -181,12 +159,8 @@ namespace UnityEngine
         static void Set(string key, object value) { Data[key] = value; Save(); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key, int defaultValue = 0) { object v; return Data.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0f) { object v; return Data.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { object v; return Data.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-        public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
     }
 }

@@ -31,15 +31,33 @@ namespace UnityEngine
         public override int GetHashCode() { return m_Id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static Object Instantiate(Object original) { return Clone(original, null, false, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, new Pose(position, rotation), true); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, new Pose(position, rotation), true); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, true, null, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, true, null, instantiateInWorldSpace); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        /// <summary>
+        /// Clones the object's whole hierarchy at that pose, named "name(Clone)", with no parent; it
+        /// wakes at once when active. An asset (not on an object) is copied field by field.
+        /// </summary>
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            if (src == null)
+            {
+                Object copy = (Object)original.MemberwiseClone();
+                copy.m_Id = ++s_NextId;
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            Dictionary<Object, Object> map = Engine.CloneHierarchy(src);
+            GameObject root = (GameObject)map[src];
+            root.name = src.name + "(Clone)";
+            root.transform.position = position;
+            root.transform.rotation = rotation;
+            Engine.RegisterClone(map, root);
+            return map[original];
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return (T)Instantiate((Object)original, position, rotation);
+        }
 
         /// <summary> Destroys the object at the end of the frame, or t seconds (scaled) later. </summary>
         public static void Destroy(Object obj, float t = 0f)
@@ -52,8 +70,6 @@ namespace UnityEngine
             }
             Engine.QueueDestroy(obj, t);
         }
-
-        public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Engine.DestroyNow(obj); }
 
         /// <summary> Keeps a root object (and its children) when another scene loads. </summary>
         public static void DontDestroyOnLoad(Object target)
@@ -75,48 +91,6 @@ namespace UnityEngine
             return null;
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindActive(typeof(T)).ConvertAll(o => (T)o).ToArray(); }
-
-        struct Pose { public Vector3 p; public Quaternion r; public Pose(Vector3 p, Quaternion r) { this.p = p; this.r = r; } }
-
-        static Object Clone(Object original, Transform parent, bool setParent, Pose? pose, bool worldStays)
-        {
-            if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                // An asset (ScriptableObject, Material, ...): a field-by-field copy.
-                Object copy = (Object)original.MemberwiseCloneInternal();
-                copy.destroyed = false;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-            Dictionary<Object, Object> map = Engine.CloneHierarchy(src);
-            GameObject root = (GameObject)map[src];
-            root.name = src.name + "(Clone)";
-            if (setParent && parent != null)
-            {
-                root.transform.Link(parent);
-            }
-            if (pose.HasValue)
-            {
-                root.transform.position = pose.Value.p;
-                root.transform.rotation = pose.Value.r;
-            }
-            else if (!setParent || worldStays)
-            {
-                root.transform.position = src.transform.position;
-                root.transform.rotation = src.transform.rotation;
-            }
-            Engine.RegisterClone(map, root);
-            return map[original];
-        }
-
-        object MemberwiseCloneInternal()
-        {
-            Object copy = (Object)MemberwiseClone();
-            copy.m_Id = ++s_NextId;
-            return copy;
-        }
     }
 
     /// <summary> A data asset; CreateInstance calls its Awake and OnEnable. </summary>

@@ -74,22 +74,12 @@ namespace UnityEngine
 
         /// <summary> The engine's built-in layers and the game's ("Enemy" is 15); -1 for an unknown name. </summary>
         public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) mask |= 1 << l; }
-            return mask;
-        }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
-        /// <summary> Whether rays hit trigger colliders (as the engine's default: yes). </summary>
-        public static bool queriesHitTriggers = true;
+        /// <summary> Every layer but Ignore Raycast. </summary>
+        public const int DefaultRaycastLayers = ~(1 << 2);
 
         /// <summary>
         /// The nearest enabled collider of an active object, on a layer in the mask, that the ray enters
@@ -101,8 +91,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
             if (dir.sqrMagnitude == 0f) return false;
-            bool hitTriggers = queryTriggerInteraction == QueryTriggerInteraction.Collide ||
-                (queryTriggerInteraction == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            bool hitTriggers = queryTriggerInteraction != QueryTriggerInteraction.Ignore;
             bool found = false;
             float best = maxDistance;
             foreach (Collider c in Colliders())

@@ -130,8 +130,6 @@ namespace UnityEngine
             m_Playing = true;
             return true;
         }
-        public bool IsPlaying(string name) { return isPlaying && LastPlayed == name; }
-        public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
         public void Stop() { m_Playing = false; }
     }
 }

@@ -217,6 +217,7 @@ public class HomeTests : GameTest
         Tap("PrePageBtn", "OnClickPrePage");
         Assert.Equal("1", Home.LevelLabels[0].text);
         Assert.All(slots, s => Assert.Equal(Color.green, s.color));
+        Assert.All(Home.LevelLabels, label => Assert.True(label.enabled));
         Tap("5", "OnClick");
         Assert.Equal(5, XM_Data.CurrentSelectLevelCount);
         Assert.Equal("Fire", slots[4].spriteName);
@@ -301,6 +302,8 @@ public class HomeTests : GameTest
         Tap("ShareBtn", "OnClickShareBtn");
         Tap("ReviewBtn", "OnClickReviewBtn");
         Assert.Equal(1, PlayerPrefs.GetInt("hasClickRateBtn"));
+        Assert.Contains("ReportProgress: ACHIEVEMENT_ID_SHARE", Debug.Logged);
+        Assert.Contains("ReportProgress: ACHIEVEMENT_ID_REVIEW", Debug.Logged);
         Tap("MoreBtn", "OnClickMoreBtn");
         Tap("PrivacyBtn", "OnClickPrivacyBtn");
         Tap("ShootHunterGunKillerBtn", "OnClickShootHunterGunKiller");

@@ -85,16 +85,20 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        protected void Raise(EventHandler<EventArgs> handler)
+        /// <summary> An ad shown opens and closes at once. </summary>
+        protected void RaiseShown()
+        {
+            Raise(OnAdOpening);
+            Raise(OnAdClosed);
+        }
+
+        void Raise(EventHandler<EventArgs> handler)
         {
             if (handler != null)
             {
                 handler(this, EventArgs.Empty);
             }
         }
-
-        protected void RaiseOpening() { Raise(OnAdOpening); }
-        protected void RaiseClosed() { Raise(OnAdClosed); }
     }
 
     /// <summary> A banner; Shown follows Show and Hide. </summary>
@@ -112,15 +116,10 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary> A full-screen ad: Show, when loaded, counts it and opens and closes it at once. </summary>
-    public class InterstitialAd : AdBase
+    public abstract class FullScreenAd : AdBase
     {
         public int ShownCount;
 
-        public InterstitialAd(string adUnitId)
-        {
-        }
-
-        public void LoadAd(AdRequest request) { Load(); }
         public bool IsLoaded() { return TestLoaded; }
 
         public void Show()
@@ -130,13 +129,21 @@ namespace GoogleMobileAds.Api
                 return;
             }
             ShownCount++;
-            RaiseOpening();
-            RaiseClosed();
+            RaiseShown();
         }
     }
 
-    /// <summary> The one rewarded video (Instance): Show, when loaded, counts it, starts and closes it at once. </summary>
-    public class RewardBasedVideoAd : AdBase
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest request) { Load(); }
+    }
+
+    /// <summary> The one rewarded video (Instance). </summary>
+    public class RewardBasedVideoAd : FullScreenAd
     {
         static RewardBasedVideoAd s_Instance;
 
@@ -152,27 +159,10 @@ namespace GoogleMobileAds.Api
             }
         }
 
-        public int ShownCount;
-
-        public event EventHandler<EventArgs> OnAdStarted;
-
         RewardBasedVideoAd()
         {
         }
 
         public void LoadAd(AdRequest request, string adUnitId) { Load(); }
-        public bool IsLoaded() { return TestLoaded; }
-
-        public void Show()
-        {
-            if (!TestLoaded)
-            {
-                return;
-            }
-            ShownCount++;
-            RaiseOpening();
-            Raise(OnAdStarted);
-            RaiseClosed();
-        }
     }
 }

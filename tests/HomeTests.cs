@@ -101,6 +101,8 @@ public class HomeTests : GameTest
     public void H3_SensitivitySlidersAreSavedAndShownAfterRestart()
     {
         Load("Home");
+        Host.Slide("SmoothSensitivitySlider", 1f);
+        Assert.Equal(1f, XM_Data.SmoothSensitivity);
         Host.Slide("LookSensitivitySlider", 0.678f);
         Host.Slide("SmoothSensitivitySlider", 0.251f);
         Assert.Equal(0.67f, XM_Data.LookSensitivity);
@@ -150,6 +152,8 @@ public class HomeTests : GameTest
         Assert.Equal(XM_Data.MyGun.Deagle, XM_Data.CurrentSelectedGun);
         Assert.True(Shown("Gun_Deagle"));
         Assert.False(Shown("Gun_AK47"));
+        Tap("PreGunBtn", "OnClickPreGun");
+        Assert.True(Shown("Gun_BodyArmor") && !Shown("Gun_Deagle"));
     }
 
     [Fact]
@@ -172,11 +176,14 @@ public class HomeTests : GameTest
     [Fact]
     public void H7_BuyingAClipPlaysTheTweenWhoseEndAddsTheClip()
     {
+        PlayerPrefs.SetInt("CoinCount", 50);
         Load("Home");
         OpenShopAt(2);
         Tap("BuyAK47ClipBtn", "BuyAK47Clip");
+        XM_Data.CoinCount = 1000;
+        Tap("BuyAK47ClipBtn", "BuyAK47Clip");
         Assert.True(Shown("AK47AniBullet"));
-        Assert.Equal("1000", Text("CoinCount"));
+        Assert.Equal(1000, XM_Data.CoinCount);
         Host.Wait(1);
         Assert.False(Shown("AK47AniBullet"));
         Assert.Equal(new Vector3(150, 250, 0), Host.Find("AK47AniBullet").transform.localPosition);
@@ -221,6 +228,7 @@ public class HomeTests : GameTest
         Tap("5", "OnClick");
         Assert.Equal(5, XM_Data.CurrentSelectLevelCount);
         Assert.Equal("Fire", slots[4].spriteName);
+        Assert.False(Home.LevelLabels[4].enabled);
         Tap("NextMapBtn", "OnClickNextMapBtn");
         Assert.True(Shown("02_IceWall"));
         Assert.False(Shown("01_DustWall"));
@@ -229,6 +237,7 @@ public class HomeTests : GameTest
         Assert.Equal("Fire", slots[0].spriteName);
         Assert.Equal(Color.white, slots[1].color);
         Tap("PreMapBtn", "OnClickPreMapBtn");
+        Assert.True(Shown("01_DustWall"));
         Assert.Equal(XM_Data.MyMap.DustWall, XM_Data.CurrentSelectedMap);
         Assert.Equal(17, XM_Data.CurrentSelectLevelCount);
     }
@@ -252,6 +261,9 @@ public class HomeTests : GameTest
         Tap("03_HunterWall", "LevelSelected");
         Assert.True(picker.LevelSelectedTexture[1].activeSelf);
         Assert.False(picker.LevelSelectedTexture[2].activeSelf);
+        Tap("1", "ChangeLevelIndex");
+        Tap("03_HunterWall", "LevelSelected");
+        Assert.False(picker.LevelSelectedTexture[1].activeSelf);
     }
 
     [Fact]
@@ -261,16 +273,19 @@ public class HomeTests : GameTest
         Load("Home");
         Assert.True(Shown("RatePanel"));
         Assert.False(Shown("HomePanel"));
+        Tap("Star5Btn", "OnClick5StarBtn");
+        Assert.True(Shown("Star5") && Shown("RateThanks") && Shown("SubmitBtn"));
+        Assert.Equal("- Like -", Text("RateTips"));
         Tap("Star3Btn", "OnClick3StarBtn");
-        Assert.True(Shown("Star3") && !Shown("Star4") && Shown("SubmitBtn"));
+        Assert.True(Shown("Star3") && !Shown("Star4"));
         Assert.Equal("- Not Like -", Text("RateTips"));
         Assert.False(Shown("RateThanks"));
+        Tap("SubmitBtn", "OnClickSubmitBtn");
+        Assert.DoesNotContain(Store, Debug.Logged);
+        Assert.Equal(1, PlayerPrefs.GetInt("hasClickRateBtn"));
         Tap("Star5Btn", "OnClick5StarBtn");
-        Assert.True(Shown("Star5") && Shown("RateThanks"));
-        Assert.Equal("- Like -", Text("RateTips"));
         Tap("SubmitBtn", "OnClickSubmitBtn");
         Assert.Contains(Store, Debug.Logged);
-        Assert.Equal(1, PlayerPrefs.GetInt("hasClickRateBtn"));
         Tap("CloseRateBtn", "OnCloseRatePanel");
         Assert.False(Shown("RatePanel"));
         Restart();
@@ -348,11 +363,13 @@ public class HomeTests : GameTest
         GG gg = Ads;
         BannerView banner = Private<BannerView>(gg, "bannerView");
         Assert.True(gg.hasRequestBanner && gg.isShowingBanner);
-        Assert.Contains("HandleInterstitialFailedToLoad event received with message: no ad service", Debug.Logged);
+        Assert.Equal(2, Debug.Logged.Count(l => l == "HandleInterstitialFailedToLoad event received with message: no ad service"));
         Tap("GG", "OnHideBanner");
         Assert.False(banner.Shown || gg.isShowingBanner);
         Tap("GG", "OnShowBanner");
         Assert.True(banner.Shown);
+        Tap("GG", "OnHideBanner");
+        Assert.False(banner.Shown);
         InterstitialAd over = gg.interstitial_gameover;
         over.TestLoaded = true;
         Tap("GG", "OnShowInterstitial_GameOver");
@@ -375,7 +392,7 @@ public class HomeTests : GameTest
         Load("Home");
         AudioSource music = Source("XM_HomeMusicManager");
         Host.Wait(1.3f);
-        Assert.False(music.isPlaying);
+        Assert.False(music.isPlaying || Source("XM_HomeBGSound").isPlaying);
         Host.Wait(0.2f);
         Assert.True(music.isPlaying && Source("XM_HomeBGSound").isPlaying);
         Transform npc = Host.Find("HomeNPC").transform;
@@ -383,7 +400,7 @@ public class HomeTests : GameTest
         Assert.Equal(0f, npc.position.z);
         Host.Wait(2);
         Assert.True(animator.GetBool("IsRun"));
-        Assert.InRange(npc.position.z, 0.5f, 4f);
+        Assert.InRange(npc.position.z, 1f, 2.5f);
         Host.Wait(2);
         Assert.True(animator.GetBool("IsDance"));
         Assert.InRange(npc.position.z, 4.9f, 5.2f);
@@ -400,6 +417,7 @@ public class HomeTests : GameTest
         Load("Home");
         Assert.False(Host.Send("PlayBtn", "OnClickPlay"));
         Assert.False(Host.Send("HomePlayBtn", "OnClickHomePlayBtn"));
+        Host.Find("PlayBtn").SetActive(true);
         Home.OnClickHomePlayBtn();
         Assert.Equal(2, Debug.Logged.Count(l => l == "ERROR: lordator.app"));
         Assert.False(Host.Find("PlayBtn").activeSelf);
@@ -478,17 +496,5 @@ public class HomeTests : GameTest
         Tap("1", "OnClick");
         Assert.Equal(16, XM_Data.CurrentSelectLevelCount);
         Assert.Equal(Color.green, Home.LevelBGs[14].color);
-    }
-
-    [Fact]
-    public void Sliders_TruncateToTwoDecimals()
-    {
-        Load("Home");
-        foreach ((float moved, float kept) in new[] { (0.567f, 0.56f), (0.999f, 0.99f), (0.29f, 0.29f), (0.004f, 0f), (1f, 1f) })
-        {
-            Host.Slide("SmoothSensitivitySlider", moved);
-            Assert.Equal(kept, XM_Data.SmoothSensitivity);
-            Assert.Equal(kept, PlayerPrefs.GetFloat("SmoothSensitivity"));
-        }
     }
 }

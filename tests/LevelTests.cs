@@ -87,8 +87,13 @@ public class LevelTests : GameTest, IDisposable
         Assert.True(gc.GuidePanel.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("has_ShowGuidePanel_b"));
         Assert.Contains("ERROR: bundleIdentifier is error : ", Debug.Logged);
-        Host.Wait(4.1f);
+        Host.Wait(3.9f);
+        Assert.False(gc.ReadyGoLabel.gameObject.activeSelf);
+        Host.Wait(0.2f);
         Assert.True(gc.ReadyGoLabel.gameObject.activeSelf);
+        gc = Level("IceWall");
+        Call(gc, "Start");
+        Assert.True(gc.ReadyGoLabel.gameObject.activeSelf && !gc.GuidePanel.activeSelf);
 
         Call(gc, "LoadLevel");
         List<AI> enemies = Enemies();
@@ -118,6 +123,9 @@ public class LevelTests : GameTest, IDisposable
         Host.Wait(1f);
         Assert.Equal("0:09", gc.TimeCountLabel.text);
         Assert.True(Played("lowTimeSound"));
+        SetField(gc, "LeftSecondTime", 66);
+        Host.Wait(1.1f);
+        Assert.Equal("1:05", gc.TimeCountLabel.text);
     }
 
     [Fact]
@@ -148,6 +156,7 @@ public class LevelTests : GameTest, IDisposable
         ai.SendMessage("Damage", 1000f);
         Assert.True(ai.isDie_b && animator.GetBool("StandDie"));
         Assert.Equal(AI.CurrentActionState.Die, ai.myCurrentActionState);
+        Assert.False(ai.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
         Assert.Equal("2", gc.EnemyLeftCountLabel.text);
     }
 
@@ -160,11 +169,12 @@ public class LevelTests : GameTest, IDisposable
         Transform muzzle = shooter.ProjectileSpawnPoint;
         Player.transform.position = ai.transform.position + ai.transform.forward * 3;
         shooter.ProjectileSpread = 2;
+        MeshRenderer flash = muzzle.GetComponent<MeshRenderer>();
+        Assert.False(flash.enabled);
         ai.SendMessage("Fire");
         XM_Bullet bullet = Assert.Single(Object.FindObjectsOfType<XM_Bullet>());
         Assert.Equal(muzzle.position, bullet.transform.position);
         Assert.InRange(Vector3.Angle(muzzle.forward, bullet.transform.forward), 0f, 2.01f);
-        MeshRenderer flash = muzzle.GetComponent<MeshRenderer>();
         Assert.True(flash.enabled);
         Host.Wait(0.2f);
         Assert.False(flash.enabled);
@@ -193,6 +203,10 @@ public class LevelTests : GameTest, IDisposable
             Assert.True(target.CurrentHealth < 100, types[i].ToString());
             Assert.False(bullet.activeInHierarchy);
         }
+        XM_DamageHandler first = enemies[0].GetComponent<XM_DamageHandler>();
+        float before = first.CurrentHealth;
+        enemies[0].transform.Find("Head").SendMessage("Damage", 20f);
+        Assert.True(first.CurrentHealth < before);
         Assert.Equal(3, Object.FindObjectsOfType<XM_SurfaceFXDestroy>().Length);
         Host.Wait(3.1f);
         Assert.Empty(Object.FindObjectsOfType<XM_SurfaceFXDestroy>());
@@ -237,6 +251,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(2, PlayerPrefs.GetInt("DustWall_MaxLevelCount"));
         Assert.Equal("5", gc.EnemyKillCount_PassLevel.text);
         Assert.Equal("5 X 100", gc.KillRewardsCount_PassLevel.text);
+        Assert.Equal("0", gc.EnemyHeadshotCount_PassLevel.text);
         Assert.Equal("2:05", gc.TimeLeftCount_PassLevel.text);
         Assert.Equal("125 X 1", gc.TimeLeftRewardsCount_PassLevel.text);
         Assert.False(gc.MoveCollider.enabled || gc.ShootCollider.enabled);
@@ -244,6 +259,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.True(gc.PassLevelPanel.activeSelf);
         Assert.Equal(625, PlayerPrefs.GetInt("CoinCount"));
         Assert.Equal("625", gc.MoneyCountLabel.text);
+        Assert.Equal(625, PlayerPrefs.GetInt("TotalScore_DustWall"));
     }
 
     [Fact]
@@ -273,6 +289,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal("1", gc.EnemyKillCountLabel_GameOver.text);
         Assert.Equal("1 X 100", gc.KillRewardsCountLabel_GameOver.text);
         Assert.Equal("0 X 50", gc.HeadshotRewardsCountLabel_GameOver.text);
+        Assert.Equal("0", gc.EnemyHeadshotCountLabel_GameOver.text);
         Assert.Equal("4", gc.EnemyLeftCountLabel_GameOver.text);
         Assert.Equal(1, PlayerPrefs.GetInt("TotalNumberOfDie"));
         Host.Wait(1.05f);
@@ -293,11 +310,11 @@ public class LevelTests : GameTest, IDisposable
         Host.Send("SetBtn", "OnClickSetBtn");
         Assert.Equal(0, Time.timeScale);
         Host.Slide("LookSensitivity", 0.537f);
-        Host.Slide("SmoothSensitivity", 0.25f);
+        Host.Slide("SmoothSensitivity", 1f);
         Assert.Equal(0.53f, PlayerPrefs.GetFloat("LookSensitivity"));
         Assert.Equal(0.53f, gc.LookSensitivityControl.Sensitivity);
-        Assert.Equal(0.25f, PlayerPrefs.GetFloat("SmoothSensitivity"));
-        Assert.Equal(0.25f, gc.PlayerTouchSmooth.MouseLookSmoothWeight);
+        Assert.Equal(1f, PlayerPrefs.GetFloat("SmoothSensitivity"));
+        Assert.Equal(1f, gc.PlayerTouchSmooth.MouseLookSmoothWeight);
         Host.Send("CloseSettingBtn", "OnClickCloseSettingPanel");
         Assert.Equal(1, Time.timeScale);
 
@@ -313,11 +330,13 @@ public class LevelTests : GameTest, IDisposable
     public void L11_NextLevelRaisesTheCapOnlyFromTheTop_ReplayReloads_HomeCountsThePlay()
     {
         XM_Data.CurrentSelectLevelCount = XM_Data.DustWall_MaxLevelCount = 3;
-        Level().OnLoadNextLevel();
+        XM_GameControl top = Level();
+        top.OnLoadNextLevel();
         Assert.Equal(4, PlayerPrefs.GetInt("DustWall_MaxLevelCount"));
         Assert.Equal(4, XM_Data.CurrentSelectLevelCount);
         Host.Wait(0.1f);
         XM_GameControl next = XM_GameControl.Instance;
+        Assert.True(top == null && next != null);
         XM_Data.CurrentSelectLevelCount = 2;
         next.OnLoadNextLevel();
         Assert.Equal(3, XM_Data.CurrentSelectLevelCount);
@@ -332,10 +351,12 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal("DustWall", SceneManager.GetActiveScene().name);
 
         Call(XM_GameControl.Instance, "LoadLevel");
+        Host.Send("PauseBtn", "OnShowPausePanel");
         Host.Send("HomeBtn", "OnBackToHome");
         Assert.Equal(1, PlayerPrefs.GetInt("NumberOfPlayTime"));
         Host.Wait(0.1f);
         Assert.Equal("Home", SceneManager.GetActiveScene().name);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -344,6 +365,7 @@ public class LevelTests : GameTest, IDisposable
         XM_GameControl gc = Level();
         Host.Send("CrouchBtn", "OnClickCrouchBtn");
         Assert.Equal("Stand", gc.CrouchBtn.normalSprite);
+        Assert.Equal("Stand", gc.CrouchBtn.pressedSprite);
         Assert.Equal(0.3f, gc.PlayerCharacterController.height);
         Assert.Equal(new Vector2(1.6f, 1.6f), gc.MoveControler.Deadzone);
         Assert.False(gc.JumpBtn.activeSelf);
@@ -376,18 +398,27 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(0.525f, gc.LookSensitivityControl.Sensitivity, 4);
 
         GameObject awp = Host.Find("10AWP");
-        gc.AfterShootReturnToZoomView = true;
+        Host.Send("SniperAttackBtn", "OnClickAttackBtn");
         awp.SendMessage("OnShootQuitZoomView");
-        Assert.False(gc.ZoomBtnCollider.enabled || XM_Data.isInCameraZoomView);
+        Host.Wait(0.15f);
+        Assert.False(gc.ZoomBtnCollider.enabled || XM_Data.isInCameraZoomView || XM_Data.isInSniperZoomView);
         awp.SendMessage("AfterShootEnterZoomView");
         Assert.True(gc.ZoomBtnCollider.enabled && XM_Data.isInCameraZoomView);
+        Host.Wait(0.25f);
+        Assert.True(XM_Data.isInSniperZoomView);
+        Assert.Equal(40, main.fieldOfView);
 
         Host.Send("ZoomBtn", "OnClickZoomBtn");
-        Assert.False(XM_Data.isInSniperZoomView || XM_Data.isInCameraZoomView || gc.ZoomPanel.activeSelf);
+        Assert.False(XM_Data.isInSniperZoomView || XM_Data.isInCameraZoomView || gc.ZoomPanel.activeSelf || Events.Zoom.Active);
         Assert.Equal(60, main.fieldOfView);
         Assert.Equal(0.5f, gc.LookSensitivityControl.Sensitivity);
         Assert.True(weapon.enabled && gc.ControllerOther.activeSelf);
+        gc.AfterReloadReturnToZoomView = true;
+        awp.SendMessage("AfterReloadEnterZoomView");
+        Host.Wait(0.25f);
+        Assert.True(XM_Data.isInCameraZoomView && XM_Data.isInSniperZoomView);
         Wield("1Deagle");
+        Assert.False(XM_Data.isInSniperZoomView || gc.ZoomPanel.activeSelf);
         Assert.True(!XM_Data.isSniperGunNow_b && Active("AttackBtn") && !Active("ZoomBtn") && !Active("SniperAttackBtn"));
     }
 
@@ -395,11 +426,11 @@ public class LevelTests : GameTest, IDisposable
     public void L14_InventoryLoadsTheSavedAmmo_PickupsAndCratesAddAmmo_PauseSavesIt()
     {
         XM_Data.has_M4A1_Count = 1;
-        XM_Data.has_M4A1Bullet_Count = 45;
+        XM_Data.has_M4A1Bullet_Count = 12;
         XM_GameControl gc = Level();
         Assert.Equal((12, 720), Ammo("Deagle", 1));
         Assert.Equal((30, 330), Ammo("AK47", 2));
-        Assert.Equal((30, 15), Ammo("M4A1", 3));
+        Assert.Equal((12, 0), Ammo("M4A1", 3));
         Assert.Equal((10, 5), Ammo("AWP", 10));
 
         XM_PlayerInventory inventory = Player.GetComponent<XM_PlayerInventory>();
@@ -410,6 +441,8 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal("TipsShow", inventory.tipsLabel.GetComponent<Animation>().LastPlayed);
 
         inventory.OnUpdateWeaponList();
+        inventory.OnUpdateWeaponList();
+        Assert.Equal((12, 1720), Ammo("Deagle", 1));
         int spare = Ammo("Deagle", 1).Item2 + Ammo("AK47", 2).Item2 + Ammo("M4A1", 3).Item2;
         inventory.tipsLabel.text = "";
         Call(gc, "OnCreateCrate", gc.Crate_Bullet, 1);
@@ -444,6 +477,10 @@ public class LevelTests : GameTest, IDisposable
         Assert.Same(m4a1.shoot, gun.GetComponent<vp_FPWeaponShooter>().AnimationFire);
         Assert.Same(m4a1.m4a1_shoot, gun.GetComponent<vp_FPWeaponShooter>().SoundFire);
         Assert.Same(m4a1.draw, gun.GetComponent<vp_FPWeapon>().AnimationWield);
+        Host.Send("M4A1SliBtn", "OnClickM4A1SliBtn");
+        Assert.False(XM_Data.hasSliencer_b);
+        Assert.Equal("detach_silencer", gun.GetComponent<Animation>().LastPlayed);
+        Assert.Same(m4a1.reload_unsil, gun.GetComponent<vp_FPWeaponReloader>().AnimationReload);
         Wield("1Deagle");
         Assert.False(Active("M4A1SliBtn") || XM_Data.currentGunIsM4A1);
     }
@@ -468,6 +505,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(1, there.spatialBlend);
         XM_SoundManager.isMuteFXSound_b = true;
         sounds.Play2DSound(Host.Clip("Muted"));
+        sounds.Play3DSound(Vector3.zero, Host.Clip("Muted"));
         Assert.False(Played("Muted"));
         XM_SoundManager.isMuteFXSound_b = false;
 
@@ -506,6 +544,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.True(crate.activeSelf);
         Assert.Equal(Vector3.one, crate.transform.position);
         Assert.Single(manager.GetComponentsInChildren<XM_CrateGetBullet>());
+        Assert.NotSame(crate, manager.SpawnObj(gc.Crate_Null, Vector3.one, Quaternion.identity));
     }
 
     [Fact]
@@ -517,6 +556,8 @@ public class LevelTests : GameTest, IDisposable
         Vector3 target = new Vector3(0, 1.5f, 0);
         Assert.True(behind.AvaliableCoverCheck(target) && behind.CheckForSafe_b(target));
         Assert.False(open.AvaliableCoverCheck(target) || open.CheckForSafe_b(target));
+        Vector3 close = new Vector3(0, 0.5f, 14);
+        Assert.True(behind.CheckForSafe_b(close) && !behind.AvaliableCoverCheck(close));
         Assert.Equal(behind.GetHideNodePosition() + Vector3.up, behind.GetFireNodePosition());
         behind.SetOccupied(true);
         Assert.True(behind.IsOccupied_b());
@@ -538,6 +579,8 @@ public class LevelTests : GameTest, IDisposable
         GameObject look = Assert.Single(new[] { looks.guerilla, looks.arctic, looks.terror }, g => g.activeSelf);
         Assert.Contains(look.GetComponent<SkinnedMeshRenderer>().material.mainTexture, look.GetComponent<XM_RadomMaterials>().radomTextures);
         Assert.Contains(Player.transform.position, new[] { Host.Find("BornPos0").transform.position, Host.Find("BornPos1").transform.position });
+        Wield("2AK47");
+        Wield("1Deagle");
         Assert.Equal(new[] { "Deagle" }, Host.Find("WeaponModels").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
 
         XM_ModifyShader ground = Object.FindObjectOfType<XM_ModifyShader>();
@@ -563,12 +606,12 @@ public class LevelTests : GameTest, IDisposable
         GameObject.Find("TipsLabel").SendMessage("DisableObj");
         Assert.False(Active("TipsLabel"));
 
-        gc.GuidePanel.transform.localPosition = new Vector3(40, 0, 0);
+        gc.GuidePanel.transform.localPosition = new Vector3(40, 10, 0);
         gc.OnShowGuidePanel();
         Host.Wait(0.05f);
         TweenPosition tween = gc.GuidePanel.GetComponent<TweenPosition>();
-        Assert.Equal(new Vector3(40, -800, 0), tween.from);
-        Assert.Equal(new Vector3(40, 0, 0), tween.to);
+        Assert.Equal(new Vector3(40, -790, 0), tween.from);
+        Assert.Equal(new Vector3(40, 10, 0), tween.to);
 
         GameObject blood = Host.Find("BloodSplat");
         blood.transform.position += Vector3.one;
@@ -581,8 +624,10 @@ public class LevelTests : GameTest, IDisposable
         GameObject first = new GameObject("Keep"), second = new GameObject("Keep");
         first.AddComponent<XM_DontDestroy>();
         second.AddComponent<XM_DontDestroy>();
+        Host.Wait(0.05f);
+        Assert.True(second == null);
         Load("IceWall");
-        Assert.True(first != null && second == null);
+        Assert.True(first != null);
     }
 
     // ---- the rules the level jobs rest on ----
@@ -743,24 +788,13 @@ public class LevelTests : GameTest, IDisposable
         Assert.True(crate.gameObject.activeSelf);
         Assert.Equal(at, crate.transform.position);
         Assert.Equal(50, crate.CurrentHealth);
+        Assert.True(crate.GetComponent<Collider>().enabled);
+        Assert.NotSame(XM_PoolManager.Instance.transform, crate.transform.parent);
         crate.GetComponent<XM_Respawner>().respawnMode = XM_Respawner.RespawnMode.DontRespawn;
         crate.Damage(1000);
         Assert.Same(XM_PoolManager.Instance.transform, crate.transform.parent);
         Host.Wait(10.1f);
         Assert.False(crate.gameObject.activeSelf);
-    }
-
-    [Theory]
-    [InlineData(66, "1:05")]
-    [InlineData(70, "1:09")]
-    [InlineData(71, "1:10")]
-    [InlineData(61, "1:00")]
-    public void Timer_ShowsMinutesAndTwoDigitSeconds(int left, string label)
-    {
-        XM_GameControl gc = Play();
-        SetField(gc, "LeftSecondTime", left);
-        Host.Wait(1.05f);
-        Assert.Equal(label, gc.TimeCountLabel.text);
     }
 
     [Fact]

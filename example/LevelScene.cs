@@ -18,6 +18,22 @@ public static class LevelScene
     static readonly string[] Guns = { "Deagle", "AK47", "M4A1", "MAC10", "P90", "AUG", "MP5", "M3", "SG552", "AWP", "Grenade" };
     static readonly int[] Capacity = { 12, 30, 30, 30, 50, 30, 30, 7, 50, 10, 1 };
 
+    /// <summary> The events of each gun's reload clip in their order: its XM_WeaponSound sounds; the AWP's also leaves the zoom and comes back. </summary>
+    static readonly string[][] ReloadEvents =
+    {
+        new[] { "Play_Deagle_clipout", "Play_Deagel_clipin" },
+        new[] { "Play_AK47_clipout", "Play_AK47_clipin", "Play_AK47_boltpull" },
+        new[] { "Play_M4A1_clipout", "Play_M4A1_clipin", "Play_M4A1_boltpull" },
+        new[] { "Play_MAC10_clipout", "Play_MAC10_clipin", "Play_MAC10_boltpull" },
+        new[] { "Play_P90_cliprelease", "Play_P90_clipout", "Play_P90_clipin", "Play_P90_boltpull" },
+        new[] { "Play_AUG_clipout", "Play_AUG_clipin", "Play_AUG_clipforearm", "Play_AUG_boltpull", "Play_AUG_boltslap" },
+        new[] { "Play_MP5_clipout", "Play_MP5_clipin", "Play_MP5_slideback" },
+        new[] { "Play_M3_insertshell", "Play_M3_pump" },
+        new[] { "Play_SG552_clipout", "Play_SG552_clipin", "Play_SG552_boltpull" },
+        new[] { "CanNotZoom", "Play_AWP_clipout", "Play_AWP_clipin", "AfterReloadEnterZoomView" },
+        new string[0],
+    };
+
     public static void Build(string map)
     {
         // Singletons kept across scenes: made here only when no earlier scene made them.
@@ -91,7 +107,7 @@ public static class LevelScene
             GameObject panel = f.Name.Contains("PassLevel") ? gc.PassLevelPanel : f.Name.Contains("GameOver") ? gc.GameOverPanel : gc.MainPanel;
             f.SetValue(gc, Host.Obj(f.Name, panel.transform, null, f.Name != "ReadyGoLabel").AddComponent<UILabel>());
         }
-        gc.MoneyCountLabel.gameObject.AddComponent<Animation>();
+        gc.MoneyCountLabel.gameObject.AddComponent<Animation>().AddClip(Anim("Button", 0.3f), "Button");
         gc.MoneyCountLabel.gameObject.AddComponent<PlayGetCoinAni>();
         gc.ControllerOther = Host.Obj("ControllerOther", main);
         gc.ShootCollider = Button("AttackBtn", gc.ControllerOther.transform, control).gameObject.AddComponent<BoxCollider>();
@@ -127,7 +143,7 @@ public static class LevelScene
         gc.LookSensitivityControl = Host.Obj("LookPad", main).AddComponent<vp_UITouchLook>();
         GameObject tips = Host.Obj("TipsLabel", main, null, false);
         tips.AddComponent<UILabel>();
-        tips.AddComponent<Animation>();
+        tips.AddComponent<Animation>().AddClip(Anim("TipsShow", 2, "DisableObj"), "TipsShow");
         tips.AddComponent<ObjDisable>();
         Host.Obj("LoadingLabel", main, null, false).AddComponent<LoadingText>();
         GameObject blood = Host.Obj("BloodSplat", main);
@@ -174,22 +190,29 @@ public static class LevelScene
             id.Type = bank;
             id.ID = i + 1;
             vp_FPWeapon weapon = w.AddComponent<vp_FPWeapon>();
-            weapon.AnimationWield = Anim(gun + "_draw", 0.5f);
+            weapon.AnimationWield = Anim(gun + "_draw", 0.5f, gun == "M4A1" || gun == "AWP" ? new[] { "Play_" + gun + "_deploy" } : new string[0]);
             Set(inventory, gun + "_Weapon", weapon);
             vp_FPWeaponShooter shooter = w.AddComponent<vp_FPWeaponShooter>();
             shooter.ProjectilePrefab = playerBullet;
-            shooter.AnimationFire = Anim(gun + "_shoot", 0.2f);
+            shooter.AnimationFire = Anim(gun + "_shoot", 0.2f, gun == "AWP" ? new[] { "OnShootQuitZoomView", "AfterShootEnterZoomView" } : new string[0]);
             shooter.SoundFire = Host.Clip(gun + "_fire", 0.5f);
-            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Anim(gun + "_reload", 2 + i / 10f);
+            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Anim(gun + "_reload", 2 + i / 10f, ReloadEvents[i]);
+            w.AddComponent<AudioSource>();
+            Animation animation = w.AddComponent<Animation>();
             w.AddComponent<XM_SetReloadTime>();
             Clips(w.AddComponent<XM_WeaponSound>());
             XM_WeaponDisplay display = w.AddComponent<XM_WeaponDisplay>();
             foreach (Transform model in models) Set(display, model.name, model.gameObject);
             if (gun == "M4A1")
             {
-                w.AddComponent<Animation>();
                 XM_M4A1Set m4a1 = w.AddComponent<XM_M4A1Set>();
                 Clips(m4a1);
+                Events(m4a1.reload, ReloadEvents[i]);
+                Events(m4a1.reload_unsil, ReloadEvents[i]);
+                Events(m4a1.draw, "Play_M4A1_deploy");
+                Events(m4a1.draw_unsil, "Play_M4A1_deploy");
+                animation.AddClip(Anim("add_silencer", 1, "Play_M4A1_silencer_on"), "add_silencer");
+                animation.AddClip(Anim("detach_silencer", 1, "Play_M4A1_silencer_off"), "detach_silencer");
                 m4a1.M4A1SliBtn = Button("M4A1SliBtn", main, w, false).gameObject;
                 m4a1.my_VP_FPWeapon = weapon;
                 m4a1.my_VP_FPWeaponShoot = shooter;
@@ -203,6 +226,14 @@ public static class LevelScene
                 sniper.AttackButton = gc.ShootCollider.gameObject;
                 sniper.myXM_GameControl = gc;
                 w.AddComponent<XM_SniperGunSet>();
+            }
+            // The weapon's Animation holds every clip its scripts play.
+            foreach (MonoBehaviour script in w.GetComponents<MonoBehaviour>())
+            {
+                foreach (FieldInfo f in script.GetType().GetFields())
+                {
+                    if (f.GetValue(script) is AnimationClip clip) animation.AddClip(clip, clip.name);
+                }
             }
         }
 
@@ -220,7 +251,9 @@ public static class LevelScene
         Clips(health);
         health.MinDestroyDelay = 2;
         health.MaxDestroyDelay = 5;
-        enemy.AddComponent<Animator>();
+        Animator animator = enemy.AddComponent<Animator>();
+        animator.SetClip("isStandShoot", Anim("StandShoot", 0.1f, "Fire"));
+        animator.SetClip("isCrouchShoot", Anim("CrouchShoot", 0.1f, "Fire"));
         AI ai = enemy.AddComponent<AI>();
         XM_AIShooter shooter = enemy.AddComponent<XM_AIShooter>();
         shooter.ProjectilePrefab = bullet;
@@ -304,9 +337,19 @@ public static class LevelScene
         return slider;
     }
 
-    static AnimationClip Anim(string name, float length)
+    static AnimationClip Anim(string name, float length, params string[] events)
     {
-        return new AnimationClip { name = name, length = length };
+        return Events(new AnimationClip { name = name, length = length }, events);
+    }
+
+    /// <summary> Gives the clip events spread over it in their order, the first at its start and the last at its end. </summary>
+    static AnimationClip Events(AnimationClip clip, params string[] events)
+    {
+        for (int i = 0; i < events.Length; i++)
+        {
+            clip.AddEvent(new AnimationEvent { time = events.Length == 1 ? 0 : clip.length * i / (events.Length - 1), functionName = events[i] });
+        }
+        return clip;
     }
 
     /// <summary> Every sound slot of a script gets a blank clip named after it (AnimationClip slots too), as the inspector would. </summary>

@@ -579,6 +579,7 @@ public class XM_GameControl : MonoBehaviour
 				// out.
 				AfterShootReturnToZoomView = false;
 				AfterReloadReturnToZoomView = false;
+				myVP_FPPlayerEventHandler.Attack.TryStart (true);
 				Invoke ("QuitSniperZoomView", 0.1f);
 
 			}
@@ -589,6 +590,7 @@ public class XM_GameControl : MonoBehaviour
 				// zoom once the reload finishes.
 				AfterShootReturnToZoomView = false;
 				AfterReloadReturnToZoomView = true;
+				myVP_FPPlayerEventHandler.Attack.TryStart (true);
 				Invoke ("QuitSniperZoomView", 0.1f);
 
 			}
@@ -599,6 +601,7 @@ public class XM_GameControl : MonoBehaviour
 				// to zoom after it.
 				AfterShootReturnToZoomView = true;
 				AfterReloadReturnToZoomView = false;
+				myVP_FPPlayerEventHandler.Attack.TryStart (true);
 				Invoke ("QuitSniperZoomView", 0.1f);
 
 			}

@@ -419,6 +419,7 @@ public class XM_HomeBtn : MonoBehaviour
         // A value of 1 means the player pressed the review button. Start then stops showing the
         // rate panel.
         XM_Data.hasClickRateBtn = PlayerPrefs.GetInt("hasClickRateBtn", 0);
+        XM_Data.NumberOfPlayTime = PlayerPrefs.GetInt("NumberOfPlayTime", 0);
 
         XM_Data.TotalScore_DustWall = PlayerPrefs.GetInt("TotalScore_DustWall", 0);
         XM_Data.TotalScore_IceWall = PlayerPrefs.GetInt("TotalScore_IceWall", 0);
@@ -568,6 +569,7 @@ public class XM_HomeBtn : MonoBehaviour
         }
 
         XM_Utility.Activate(RatePanel, false);
+        XM_Utility.Activate(HomePanel, true);
     }
 
     public void OnPlayBtnSound()

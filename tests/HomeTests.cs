@@ -269,7 +269,7 @@ public class HomeTests : GameTest
     [Fact]
     public void H11_RatePromptRecordsStarsSubmitsAndIsNotShownAgain()
     {
-        XM_Data.NumberOfPlayTime = 1;
+        PlayerPrefs.SetInt("NumberOfPlayTime", 1);
         Load("Home");
         Assert.True(Shown("RatePanel"));
         Assert.False(Shown("HomePanel"));
@@ -288,8 +288,8 @@ public class HomeTests : GameTest
         Assert.Contains(Store, Debug.Logged);
         Tap("CloseRateBtn", "OnCloseRatePanel");
         Assert.False(Shown("RatePanel"));
+        Assert.True(Shown("HomePanel") && Shown("ShopBtn"));
         Restart();
-        XM_Data.NumberOfPlayTime = 1;
         Load("Home");
         Assert.False(Shown("RatePanel"));
         Assert.True(Shown("HomePanel"));

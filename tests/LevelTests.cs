@@ -161,30 +161,36 @@ public class LevelTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void L4_EnemyFiresItsBulletFromTheMuzzleWithinTheSpreadAndFlashes_ABlockedMuzzleCannot()
+    public void L4_TheEnemysShootStateFiresItsBulletFromTheMuzzleWithinTheSpreadAndFlashes_ABlockedMuzzleCannot()
     {
         Play("DustCastle");
         AI ai = Enemies()[0];
+        foreach (AI other in Enemies().Skip(1)) other.gameObject.SetActive(false);
         XM_AIShooter shooter = ai.GetComponent<XM_AIShooter>();
-        Transform muzzle = shooter.ProjectileSpawnPoint;
+        MeshRenderer flash = shooter.ProjectileSpawnPoint.GetComponent<MeshRenderer>();
+        vp_FPPlayerDamageHandler health = Player.GetComponent<vp_FPPlayerDamageHandler>();
         Player.transform.position = ai.transform.position + ai.transform.forward * 3;
-        shooter.ProjectileSpread = 2;
-        MeshRenderer flash = muzzle.GetComponent<MeshRenderer>();
-        Assert.False(flash.enabled);
-        ai.SendMessage("Fire");
-        XM_Bullet bullet = Assert.Single(Object.FindObjectsOfType<XM_Bullet>());
-        Assert.Equal(muzzle.position, bullet.transform.position);
-        Assert.InRange(Vector3.Angle(muzzle.forward, bullet.transform.forward), 0f, 2.01f);
+        XM_Bullet bullet = null;
+        for (int frame = 0; frame < 900 && bullet == null; frame++)
+        {
+            Host.Wait(1 / 30f);
+            bullet = Object.FindObjectsOfType<XM_Bullet>().FirstOrDefault();
+        }
+        Assert.Equal(AI.CurrentActionState.Shoot, ai.myCurrentActionState);
+        // By the frame's end the bullet stands where it hit: off the muzzle's forward by no more than the spread.
+        Assert.InRange(Vector3.Angle(shooter.ProjectileSpawnPoint.forward, bullet.transform.position - shooter.ProjectileSpawnPoint.position), 0f, shooter.ProjectileSpread + 0.01f);
         Assert.True(flash.enabled);
         Host.Wait(0.2f);
         Assert.False(flash.enabled);
-        Assert.Equal(90, Player.GetComponent<vp_FPPlayerDamageHandler>().CurrentHealth);
+        Assert.True(health.CurrentHealth < 100);
 
         GameObject block = new GameObject("Block");
         block.AddComponent<BoxCollider>().size = Vector3.one * 0.2f;
-        block.transform.position = (ai.transform.position + muzzle.position) / 2;
-        Assert.False(shooter.IsCanFire_b());
-        ai.SendMessage("Fire");
+        block.transform.position = (ai.transform.position + shooter.ProjectileSpawnPoint.position) / 2;
+        float left = health.CurrentHealth;
+        Host.Wait(8f);
+        Assert.Equal(AI.CurrentActionState.Shoot, ai.myCurrentActionState);
+        Assert.Equal(left, health.CurrentHealth);
         Assert.Empty(Object.FindObjectsOfType<XM_Bullet>());
     }
 
@@ -384,6 +390,8 @@ public class LevelTests : GameTest, IDisposable
         XM_GameControl gc = Level();
         Host.Send("AttackBtn", "OnClickAttackBtn");
         Assert.Equal(11, Events.CurrentWeaponAmmoCount.Get());
+        AudioSource fire = Host.Find("1Deagle").GetComponent<AudioSource>();
+        Assert.True(fire.isPlaying && fire.clip.name == "Deagle_fire");
 
         Wield("10AWP");
         Assert.True(XM_Data.isSniperGunNow_b && Active("ZoomBtn") && Active("SniperAttackBtn") && !Active("AttackBtn"));
@@ -397,12 +405,13 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(40, main.fieldOfView);
         Assert.Equal(0.525f, gc.LookSensitivityControl.Sensitivity, 4);
 
-        GameObject awp = Host.Find("10AWP");
+        // A zoomed shot spends a round; the AWP's fire clip leaves the scope and, at its end, comes back.
         Host.Send("SniperAttackBtn", "OnClickAttackBtn");
-        awp.SendMessage("OnShootQuitZoomView");
+        Assert.Equal(9, Events.CurrentWeaponAmmoCount.Get());
+        Assert.Single(Object.FindObjectsOfType<XM_Bullet>());
         Host.Wait(0.15f);
         Assert.False(gc.ZoomBtnCollider.enabled || XM_Data.isInCameraZoomView || XM_Data.isInSniperZoomView);
-        awp.SendMessage("AfterShootEnterZoomView");
+        Host.Wait(0.1f);
         Assert.True(gc.ZoomBtnCollider.enabled && XM_Data.isInCameraZoomView);
         Host.Wait(0.25f);
         Assert.True(XM_Data.isInSniperZoomView);
@@ -413,10 +422,19 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(60, main.fieldOfView);
         Assert.Equal(0.5f, gc.LookSensitivityControl.Sensitivity);
         Assert.True(weapon.enabled && gc.ControllerOther.activeSelf);
-        gc.AfterReloadReturnToZoomView = true;
-        awp.SendMessage("AfterReloadEnterZoomView");
+        // The last round fired zoomed with spare rounds left: the reload clip keeps the zoom off, then brings the scope back.
+        for (int i = 0; i < 8; i++) Host.Send("SniperAttackBtn", "OnClickAttackBtn");
         Host.Wait(0.25f);
-        Assert.True(XM_Data.isInCameraZoomView && XM_Data.isInSniperZoomView);
+        Host.Send("ZoomBtn", "OnClickZoomBtn");
+        Host.Wait(0.25f);
+        Host.Send("SniperAttackBtn", "OnClickAttackBtn");
+        Host.Wait(0.15f);
+        Assert.False(gc.ZoomBtnCollider.enabled || XM_Data.isInSniperZoomView);
+        Host.Wait(2.8f);
+        Assert.True(gc.ZoomBtnCollider.enabled && XM_Data.isInCameraZoomView);
+        Host.Wait(0.25f);
+        Assert.True(XM_Data.isInSniperZoomView);
+        Assert.Equal((5, 0), Ammo("AWP", 10));
         Wield("1Deagle");
         Assert.False(XM_Data.isInSniperZoomView || gc.ZoomPanel.activeSelf);
         Assert.True(!XM_Data.isSniperGunNow_b && Active("AttackBtn") && !Active("ZoomBtn") && !Active("SniperAttackBtn"));
@@ -472,14 +490,16 @@ public class LevelTests : GameTest, IDisposable
 
         Host.Send("M4A1SliBtn", "OnClickM4A1SliBtn");
         Assert.True(XM_Data.hasSliencer_b);
-        Assert.Equal("add_silencer", gun.GetComponent<Animation>().LastPlayed);
+        Host.Wait(0.05f);
+        Assert.True(Played("m4a1_silencer_on"));
         Assert.Same(m4a1.reload, gun.GetComponent<vp_FPWeaponReloader>().AnimationReload);
         Assert.Same(m4a1.shoot, gun.GetComponent<vp_FPWeaponShooter>().AnimationFire);
         Assert.Same(m4a1.m4a1_shoot, gun.GetComponent<vp_FPWeaponShooter>().SoundFire);
         Assert.Same(m4a1.draw, gun.GetComponent<vp_FPWeapon>().AnimationWield);
         Host.Send("M4A1SliBtn", "OnClickM4A1SliBtn");
         Assert.False(XM_Data.hasSliencer_b);
-        Assert.Equal("detach_silencer", gun.GetComponent<Animation>().LastPlayed);
+        Host.Wait(0.05f);
+        Assert.True(Played("m4a1_silencer_off"));
         Assert.Same(m4a1.reload_unsil, gun.GetComponent<vp_FPWeaponReloader>().AnimationReload);
         Wield("1Deagle");
         Assert.False(Active("M4A1SliBtn") || XM_Data.currentGunIsM4A1);
@@ -509,8 +529,16 @@ public class LevelTests : GameTest, IDisposable
         Assert.False(Played("Muted"));
         XM_SoundManager.isMuteFXSound_b = false;
 
-        Host.Find("1Deagle").SendMessage("Play_Deagle_clipout");
-        Assert.True(Played("deagle_clipout"));
+        // The AK47 emptied reloads; its reload clip makes its sounds in their order.
+        Wield("2AK47");
+        for (int i = 0; i < 30; i++) Host.Send("AttackBtn", "OnClickAttackBtn");
+        Host.Wait(0.05f);
+        Assert.True(Played("ak47_clipout") && !Played("ak47_clipin"));
+        Host.Wait(1.1f);
+        Assert.True(Played("ak47_clipin") && !Played("ak47_boltpull"));
+        Host.Wait(1f);
+        Assert.True(Played("ak47_boltpull"));
+        Assert.Equal(30, Events.CurrentWeaponAmmoCount.Get());
         AudioSource music = Host.Find("LevelBGSound").GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Assert.StartsWith("LevelBG", music.clip.name);
@@ -603,7 +631,8 @@ public class LevelTests : GameTest, IDisposable
         Host.Find("LoadingLabel").GetComponent<LoadingText>().OnShowLoading();
         Assert.True(Active("LoadingLabel"));
         Player.GetComponent<XM_PlayerInventory>().AddDeagleBullet();
-        GameObject.Find("TipsLabel").SendMessage("DisableObj");
+        Assert.True(Active("TipsLabel"));
+        Host.Wait(2.05f);
         Assert.False(Active("TipsLabel"));
 
         gc.GuidePanel.transform.localPosition = new Vector3(40, 10, 0);
@@ -679,9 +708,9 @@ public class LevelTests : GameTest, IDisposable
     [Theory]
     [InlineData(15, 0, false, false, false, true)]
     [InlineData(1, 1, true, true, true, false)]
-    [InlineData(1, 0, true, false, false, false)]
-    [InlineData(11, 9, true, false, true, false)]
-    [InlineData(15, 0, true, true, false, false)]
+    [InlineData(1, 0, true, false, false, true)]
+    [InlineData(11, 9, true, false, true, true)]
+    [InlineData(15, 0, true, true, false, true)]
     public void SniperAttackButton_AmmoCases(int saved, int shots, bool zoomed, bool afterShoot, bool afterReload, bool fires)
     {
         XM_Data.has_AWPBullet_Count = saved;
@@ -693,12 +722,12 @@ public class LevelTests : GameTest, IDisposable
             gc.EnterCameraZoomView();
             gc.EnterSniperZoomView();
         }
-        int loaded = Events.CurrentWeaponAmmoCount.Get();
+        int loaded = Events.CurrentWeaponAmmoCount.Get(), rounds = loaded + Events.CurrentWeaponClipCount.Get();
         gc.AfterShootReturnToZoomView = gc.AfterReloadReturnToZoomView = true;
         Host.Send("SniperAttackBtn", "OnClickAttackBtn");
         Assert.Equal((afterShoot, afterReload), (gc.AfterShootReturnToZoomView, gc.AfterReloadReturnToZoomView));
         Assert.Equal(zoomed && loaded > 0, XM_Data.isInSniperZoomView);
-        Assert.Equal(fires ? loaded - 1 : loaded, Events.CurrentWeaponAmmoCount.Get());
+        Assert.Equal(fires ? rounds - 1 : rounds, Events.CurrentWeaponAmmoCount.Get() + Events.CurrentWeaponClipCount.Get());
         Host.Wait(0.15f);
         Assert.False(XM_Data.isInSniperZoomView);
     }

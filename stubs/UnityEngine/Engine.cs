@@ -33,7 +33,7 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame of dt unscaled seconds: pending scene load, Start of new scripts, Update,
-        /// agents, due Invokes, coroutines, trigger checks, end-of-frame coroutines,
+        /// agents, animation events, due Invokes, coroutines, trigger checks, end-of-frame coroutines,
         /// then the destroys that are due.
         /// </summary>
         public static void Step(float dt)
@@ -48,7 +48,12 @@ namespace UnityEngine
                 foreach (GameObject go in Objects.ToArray())
                 {
                     if (!go.activeInHierarchy) continue;
-                    foreach (Component c in go.components.ToArray()) if (c is AI.NavMeshAgent agent && agent.enabled) agent.Tick();
+                    foreach (Component c in go.components.ToArray())
+                    {
+                        if (c is AI.NavMeshAgent agent && agent.enabled) agent.Tick();
+                        else if (c is Animation animation && animation.enabled) animation.Tick();
+                        else if (c is Animator animator && animator.enabled) animator.Tick();
+                    }
                 }
                 RunInvokes();
                 RunCoroutines();

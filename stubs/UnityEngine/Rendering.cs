@@ -1,5 +1,6 @@
 // Stand-in for the engine's API: renderers, materials, shaders, textures, cameras and animation
-// components. Nothing is drawn or animated; they keep what the scripts set, for the host and tests.
+// components. Nothing is drawn; they keep what the scripts set, for the host and tests. Animation
+// and Animator play clips only for their events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -96,40 +97,132 @@ namespace UnityEngine
         }
     }
 
-    public class AnimationClip : Object
+    /// <summary> A point on a clip: when the clip's time passes time, functionName is sent to the playing object. </summary>
+    public class AnimationEvent
     {
-        /// <summary> Seconds (settable here, so the host can make clips of a length). </summary>
-        public float length { get; set; }
+        public float time;
+        public string functionName;
     }
 
-    /// <summary> Keeps the parameters set on it; SetTrigger records the trigger in Triggers. </summary>
+    public class AnimationClip : Object
+    {
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+        /// <summary> Seconds (settable here, so the host can make clips of a length). </summary>
+        public float length { get; set; }
+        public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+    }
+
+    /// <summary> A clip playing on an object, at its time in the clip. </summary>
+    internal class ClipState
+    {
+        readonly AnimationClip m_Clip;
+        float m_Time;
+
+        public ClipState(AnimationClip clip) { m_Clip = clip; }
+
+        /// <summary>
+        /// Plays dt seconds more: sends each event whose time it passes (at the end, every event
+        /// left) to go's scripts, logging one that no script takes. False once the clip has ended.
+        /// </summary>
+        public bool Advance(GameObject go, float dt)
+        {
+            float from = m_Time;
+            m_Time += dt;
+            bool end = m_Time >= m_Clip.length;
+            foreach (AnimationEvent e in m_Clip.events.ToArray())
+            {
+                if (e.time >= from && (e.time < m_Time || end) && !Engine.Deliver(go, e.functionName, false, null))
+                {
+                    Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + m_Clip.name + "' has no receiver on '" + go.name + "'");
+                }
+            }
+            return !end;
+        }
+    }
+
+    /// <summary>
+    /// Keeps the parameters set on it; SetTrigger records the trigger in Triggers. Turning on a bool
+    /// that the host gave a clip (SetClip) plays that clip, with its events, until it ends or the
+    /// bool goes off.
+    /// </summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
+        // Lists, not a dictionary, so that a clone keeps them (the engine's copy keeps lists).
+        readonly List<string> m_ClipBools = new List<string>();
+        readonly List<AnimationClip> m_Clips = new List<AnimationClip>();
+        ClipState m_State;
+        string m_StateBool;
         public float speed { get; set; } = 1f;
         public List<string> Triggers = new List<string>();
 
-        public void SetBool(string name, bool value) { m_Bools[name] = value; }
+        /// <summary> For the host: the clip that plays while the bool parameter is on. </summary>
+        public void SetClip(string parameter, AnimationClip clip)
+        {
+            m_ClipBools.Add(parameter);
+            m_Clips.Add(clip);
+        }
+
+        public void SetBool(string name, bool value)
+        {
+            int i = m_ClipBools.IndexOf(name);
+            if (value && !GetBool(name) && i >= 0)
+            {
+                m_State = new ClipState(m_Clips[i]);
+                m_StateBool = name;
+            }
+            else if (!value && m_StateBool == name)
+            {
+                m_State = null;
+            }
+            m_Bools[name] = value;
+        }
         public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { Triggers.Add(name); }
+
+        internal void Tick()
+        {
+            ClipState state = m_State;
+            if (state != null && !state.Advance(gameObject, Time.deltaTime * speed) && m_State == state) m_State = null;
+        }
     }
 
-    /// <summary> Plays nothing; Play(name) on an active object records the clip name in LastPlayed. </summary>
+    /// <summary>
+    /// Holds clips (AddClip); Play(name) on an active object plays the held clip of that name, stopping
+    /// the one before, and records the name in LastPlayed. A playing clip sends its events on scaled time.
+    /// </summary>
     public class Animation : Behaviour
     {
-        bool m_Playing;
-        public AnimationClip clip { get; set; }
+        readonly List<string> m_Names = new List<string>();
+        readonly List<AnimationClip> m_Clips = new List<AnimationClip>();
+        ClipState m_State;
         public string LastPlayed;
-        public bool isPlaying { get { return m_Playing && gameObject.activeInHierarchy; } }
 
-        public bool Play() { return clip != null && Play(clip.name); }
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            m_Names.Add(newName);
+            m_Clips.Add(clip);
+        }
+
         public bool Play(string animation)
         {
+            int i = m_Names.IndexOf(animation);
+            if (i < 0)
+            {
+                Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!");
+                return false;
+            }
             if (!gameObject.activeInHierarchy) return false;
             LastPlayed = animation;
-            m_Playing = true;
+            m_State = new ClipState(m_Clips[i]);
             return true;
         }
-        public void Stop() { m_Playing = false; }
+        public void Stop() { m_State = null; }
+
+        internal void Tick()
+        {
+            ClipState state = m_State;
+            if (state != null && !state.Advance(gameObject, Time.deltaTime) && m_State == state) m_State = null;
+        }
     }
 }

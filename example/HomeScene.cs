@@ -88,11 +88,7 @@ public static class HomeScene
         h.myXM_HomeMusicManager = music;
         h.BlackScreen = Host.Obj("BlackScreen", ui, null, false);
         h.tipsLabel = Label("Tips", ui, false);
-        // The tip shows for its clip's length; the clip's end event hides it.
-        AnimationClip tipsShow = new AnimationClip { name = "TipsShow", length = 2 };
-        tipsShow.AddEvent(new AnimationEvent { time = 2, functionName = "DisableObj" });
-        h.tipsLabel.gameObject.AddComponent<Animation>().AddClip(tipsShow, "TipsShow");
-        h.tipsLabel.gameObject.AddComponent<ObjDisable>();
+        Host.TipsAnimation(h.tipsLabel.gameObject);
         // Awake hides MenuPanel and no script shows it again (a widget of the engine's scene does),
         // so the tabs and their contents sit on HomePanel where taps reach them, and MenuPanel
         // keeps only the Play button. Widgets also open and close the exit and setting panels,

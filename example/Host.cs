@@ -41,6 +41,31 @@ public static class Host
         return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
     }
 
+    /// <summary> A clip of the given length, with events (see Events): the scene's animations are placeholders. </summary>
+    public static AnimationClip Anim(string name, float length, params string[] events)
+    {
+        return Events(new AnimationClip { name = name, length = length }, events);
+    }
+
+    /// <summary> Gives the clip events spread over it in their order, the first at its start and the last at its end. </summary>
+    public static AnimationClip Events(AnimationClip clip, params string[] events)
+    {
+        for (int i = 0; i < events.Length; i++)
+        {
+            clip.AddEvent(new AnimationEvent { time = events.Length == 1 ? 0 : clip.length * i / (events.Length - 1), functionName = events[i] });
+        }
+        return clip;
+    }
+
+    /// <summary> The tip label's animation, alike in every scene: TipsShow shows the tip for 2 s, and its end event hides the label (ObjDisable). </summary>
+    public static void TipsAnimation(GameObject label)
+    {
+        AnimationClip clip = Anim("TipsShow", 2);
+        clip.AddEvent(new AnimationEvent { time = 2, functionName = "DisableObj" });
+        label.AddComponent<Animation>().AddClip(clip, "TipsShow");
+        label.AddComponent<ObjDisable>();
+    }
+
     /// <summary> An object the builders made, active or not. </summary>
     public static GameObject Find(string name)
     {

@@ -107,7 +107,7 @@ public static class LevelScene
             GameObject panel = f.Name.Contains("PassLevel") ? gc.PassLevelPanel : f.Name.Contains("GameOver") ? gc.GameOverPanel : gc.MainPanel;
             f.SetValue(gc, Host.Obj(f.Name, panel.transform, null, f.Name != "ReadyGoLabel").AddComponent<UILabel>());
         }
-        gc.MoneyCountLabel.gameObject.AddComponent<Animation>().AddClip(Anim("Button", 0.3f), "Button");
+        gc.MoneyCountLabel.gameObject.AddComponent<Animation>().AddClip(Host.Anim("Button", 0.3f), "Button");
         gc.MoneyCountLabel.gameObject.AddComponent<PlayGetCoinAni>();
         gc.ControllerOther = Host.Obj("ControllerOther", main);
         gc.ShootCollider = Button("AttackBtn", gc.ControllerOther.transform, control).gameObject.AddComponent<BoxCollider>();
@@ -143,8 +143,7 @@ public static class LevelScene
         gc.LookSensitivityControl = Host.Obj("LookPad", main).AddComponent<vp_UITouchLook>();
         GameObject tips = Host.Obj("TipsLabel", main, null, false);
         tips.AddComponent<UILabel>();
-        tips.AddComponent<Animation>().AddClip(Anim("TipsShow", 2, "DisableObj"), "TipsShow");
-        tips.AddComponent<ObjDisable>();
+        Host.TipsAnimation(tips);
         Host.Obj("LoadingLabel", main, null, false).AddComponent<LoadingText>();
         GameObject blood = Host.Obj("BloodSplat", main);
         blood.AddComponent<UISprite>().alpha = 0.45f;
@@ -190,13 +189,13 @@ public static class LevelScene
             id.Type = bank;
             id.ID = i + 1;
             vp_FPWeapon weapon = w.AddComponent<vp_FPWeapon>();
-            weapon.AnimationWield = Anim(gun + "_draw", 0.5f, gun == "M4A1" || gun == "AWP" ? new[] { "Play_" + gun + "_deploy" } : new string[0]);
+            weapon.AnimationWield = Host.Anim(gun + "_draw", 0.5f, gun == "M4A1" || gun == "AWP" ? new[] { "Play_" + gun + "_deploy" } : new string[0]);
             Set(inventory, gun + "_Weapon", weapon);
             vp_FPWeaponShooter shooter = w.AddComponent<vp_FPWeaponShooter>();
             shooter.ProjectilePrefab = playerBullet;
-            shooter.AnimationFire = Anim(gun + "_shoot", 0.2f, gun == "AWP" ? new[] { "OnShootQuitZoomView", "AfterShootEnterZoomView" } : new string[0]);
+            shooter.AnimationFire = Host.Anim(gun + "_shoot", 0.2f, gun == "AWP" ? new[] { "OnShootQuitZoomView", "AfterShootEnterZoomView" } : new string[0]);
             shooter.SoundFire = Host.Clip(gun + "_fire", 0.5f);
-            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Anim(gun + "_reload", 2 + i / 10f, ReloadEvents[i]);
+            w.AddComponent<vp_FPWeaponReloader>().AnimationReload = Host.Anim(gun + "_reload", 2 + i / 10f, ReloadEvents[i]);
             w.AddComponent<AudioSource>();
             Animation animation = w.AddComponent<Animation>();
             w.AddComponent<XM_SetReloadTime>();
@@ -207,12 +206,12 @@ public static class LevelScene
             {
                 XM_M4A1Set m4a1 = w.AddComponent<XM_M4A1Set>();
                 Clips(m4a1);
-                Events(m4a1.reload, ReloadEvents[i]);
-                Events(m4a1.reload_unsil, ReloadEvents[i]);
-                Events(m4a1.draw, "Play_M4A1_deploy");
-                Events(m4a1.draw_unsil, "Play_M4A1_deploy");
-                animation.AddClip(Anim("add_silencer", 1, "Play_M4A1_silencer_on"), "add_silencer");
-                animation.AddClip(Anim("detach_silencer", 1, "Play_M4A1_silencer_off"), "detach_silencer");
+                Host.Events(m4a1.reload, ReloadEvents[i]);
+                Host.Events(m4a1.reload_unsil, ReloadEvents[i]);
+                Host.Events(m4a1.draw, "Play_M4A1_deploy");
+                Host.Events(m4a1.draw_unsil, "Play_M4A1_deploy");
+                animation.AddClip(Host.Anim("add_silencer", 1, "Play_M4A1_silencer_on"), "add_silencer");
+                animation.AddClip(Host.Anim("detach_silencer", 1, "Play_M4A1_silencer_off"), "detach_silencer");
                 m4a1.M4A1SliBtn = Button("M4A1SliBtn", main, w, false).gameObject;
                 m4a1.my_VP_FPWeapon = weapon;
                 m4a1.my_VP_FPWeaponShoot = shooter;
@@ -252,8 +251,8 @@ public static class LevelScene
         health.MinDestroyDelay = 2;
         health.MaxDestroyDelay = 5;
         Animator animator = enemy.AddComponent<Animator>();
-        animator.SetClip("isStandShoot", Anim("StandShoot", 0.1f, "Fire"));
-        animator.SetClip("isCrouchShoot", Anim("CrouchShoot", 0.1f, "Fire"));
+        animator.SetClip("isStandShoot", Host.Anim("StandShoot", 0.1f, "Fire"));
+        animator.SetClip("isCrouchShoot", Host.Anim("CrouchShoot", 0.1f, "Fire"));
         AI ai = enemy.AddComponent<AI>();
         XM_AIShooter shooter = enemy.AddComponent<XM_AIShooter>();
         shooter.ProjectilePrefab = bullet;
@@ -337,21 +336,6 @@ public static class LevelScene
         return slider;
     }
 
-    static AnimationClip Anim(string name, float length, params string[] events)
-    {
-        return Events(new AnimationClip { name = name, length = length }, events);
-    }
-
-    /// <summary> Gives the clip events spread over it in their order, the first at its start and the last at its end. </summary>
-    static AnimationClip Events(AnimationClip clip, params string[] events)
-    {
-        for (int i = 0; i < events.Length; i++)
-        {
-            clip.AddEvent(new AnimationEvent { time = events.Length == 1 ? 0 : clip.length * i / (events.Length - 1), functionName = events[i] });
-        }
-        return clip;
-    }
-
     /// <summary> Every sound slot of a script gets a blank clip named after it (AnimationClip slots too), as the inspector would. </summary>
     static void Clips(Component c)
     {
@@ -359,7 +343,7 @@ public static class LevelScene
         {
             if (f.FieldType == typeof(AudioClip)) f.SetValue(c, Host.Clip(f.Name));
             else if (f.FieldType == typeof(AudioClip[])) f.SetValue(c, new[] { Host.Clip(f.Name) });
-            else if (f.FieldType == typeof(AnimationClip)) f.SetValue(c, Anim(f.Name, 1));
+            else if (f.FieldType == typeof(AnimationClip)) f.SetValue(c, Host.Anim(f.Name, 1));
         }
     }
 

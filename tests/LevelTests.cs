@@ -631,8 +631,9 @@ public class LevelTests : GameTest, IDisposable
         Host.Find("LoadingLabel").GetComponent<LoadingText>().OnShowLoading();
         Assert.True(Active("LoadingLabel"));
         Player.GetComponent<XM_PlayerInventory>().AddDeagleBullet();
+        Host.Wait(1.9f);
         Assert.True(Active("TipsLabel"));
-        Host.Wait(2.05f);
+        Host.Wait(0.15f);
         Assert.False(Active("TipsLabel"));
 
         gc.GuidePanel.transform.localPosition = new Vector3(40, 10, 0);

@@ -112,31 +112,38 @@ namespace UnityEngine
         public void AddEvent(AnimationEvent evt) { events.Add(evt); }
     }
 
-    /// <summary> A clip playing on an object, at its time in the clip. </summary>
-    internal class ClipState
+    /// <summary> Plays one clip at a time on an object, at its time in the clip. </summary>
+    internal class ClipPlayer
     {
-        readonly AnimationClip m_Clip;
+        AnimationClip m_Clip;
         float m_Time;
 
-        public ClipState(AnimationClip clip) { m_Clip = clip; }
+        public void Play(AnimationClip clip)
+        {
+            m_Clip = clip;
+            m_Time = 0f;
+        }
+        public void Stop() { m_Clip = null; }
 
         /// <summary>
         /// Plays dt seconds more: sends each event whose time it passes (at the end, every event
-        /// left) to go's scripts, logging one that no script takes. False once the clip has ended.
+        /// left) to go's scripts, logging one that no script takes. At its end the clip stops, unless
+        /// one of those events played another.
         /// </summary>
-        public bool Advance(GameObject go, float dt)
+        public void Advance(GameObject go, float dt)
         {
-            float from = m_Time;
-            m_Time += dt;
-            bool end = m_Time >= m_Clip.length;
-            foreach (AnimationEvent e in m_Clip.events.ToArray())
+            AnimationClip clip = m_Clip;
+            if (clip == null) return;
+            float from = m_Time, to = m_Time += dt;
+            bool end = to >= clip.length;
+            if (end) m_Clip = null;
+            foreach (AnimationEvent e in clip.events.ToArray())
             {
-                if (e.time >= from && (e.time < m_Time || end) && !Engine.Deliver(go, e.functionName, false, null))
+                if (e.time >= from && (e.time < to || end) && !Engine.Deliver(go, e.functionName, false, null))
                 {
-                    Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + m_Clip.name + "' has no receiver on '" + go.name + "'");
+                    Debug.LogError("AnimationEvent '" + e.functionName + "' on animation '" + clip.name + "' has no receiver on '" + go.name + "'");
                 }
             }
-            return !end;
         }
     }
 
@@ -151,7 +158,7 @@ namespace UnityEngine
         // Lists, not a dictionary, so that a clone keeps them (the engine's copy keeps lists).
         readonly List<string> m_ClipBools = new List<string>();
         readonly List<AnimationClip> m_Clips = new List<AnimationClip>();
-        ClipState m_State;
+        readonly ClipPlayer m_Player = new ClipPlayer();
         string m_StateBool;
         public float speed { get; set; } = 1f;
         public List<string> Triggers = new List<string>();
@@ -168,23 +175,19 @@ namespace UnityEngine
             int i = m_ClipBools.IndexOf(name);
             if (value && !GetBool(name) && i >= 0)
             {
-                m_State = new ClipState(m_Clips[i]);
+                m_Player.Play(m_Clips[i]);
                 m_StateBool = name;
             }
             else if (!value && m_StateBool == name)
             {
-                m_State = null;
+                m_Player.Stop();
             }
             m_Bools[name] = value;
         }
         public bool GetBool(string name) { bool v; return m_Bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { Triggers.Add(name); }
 
-        internal void Tick()
-        {
-            ClipState state = m_State;
-            if (state != null && !state.Advance(gameObject, Time.deltaTime * speed) && m_State == state) m_State = null;
-        }
+        internal void Tick() { m_Player.Advance(gameObject, Time.deltaTime * speed); }
     }
 
     /// <summary>
@@ -195,7 +198,7 @@ namespace UnityEngine
     {
         readonly List<string> m_Names = new List<string>();
         readonly List<AnimationClip> m_Clips = new List<AnimationClip>();
-        ClipState m_State;
+        readonly ClipPlayer m_Player = new ClipPlayer();
         public string LastPlayed;
 
         public void AddClip(AnimationClip clip, string newName)
@@ -214,15 +217,11 @@ namespace UnityEngine
             }
             if (!gameObject.activeInHierarchy) return false;
             LastPlayed = animation;
-            m_State = new ClipState(m_Clips[i]);
+            m_Player.Play(m_Clips[i]);
             return true;
         }
-        public void Stop() { m_State = null; }
+        public void Stop() { m_Player.Stop(); }
 
-        internal void Tick()
-        {
-            ClipState state = m_State;
-            if (state != null && !state.Advance(gameObject, Time.deltaTime) && m_State == state) m_State = null;
-        }
+        internal void Tick() { m_Player.Advance(gameObject, Time.deltaTime); }
     }
 }

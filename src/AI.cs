@@ -210,7 +210,7 @@ public class AI : MonoBehaviour
 				fireAngle = 13;
 			}
 			
-			if (XM_GameControl.Instance.CurrentLevelCount > 20 && XM_GameControl.Instance.CurrentLevelCount <= 25)
+			if (XM_GameControl.Instance.CurrentLevelCount > 15 && XM_GameControl.Instance.CurrentLevelCount <= 25)
 			{
 				ProjectileSpread = 6;
 				myShooter.ProjectileSpread = ProjectileSpread;
@@ -220,7 +220,7 @@ public class AI : MonoBehaviour
 				fireAngle = 11;
 			}
 			
-			if (XM_GameControl.Instance.CurrentLevelCount > 30 && XM_GameControl.Instance.CurrentLevelCount <= 35)
+			if (XM_GameControl.Instance.CurrentLevelCount > 25 && XM_GameControl.Instance.CurrentLevelCount <= 35)
 			{
 				ProjectileSpread = 5;
 				myShooter.ProjectileSpread = ProjectileSpread;
@@ -523,7 +523,7 @@ public class AI : MonoBehaviour
 				
 				case AI.CurrentActionState.Patrol:  // 巡逻状态
 				{
-					if (patrolNodes.Length >= 0)  // 巡逻节点大于0
+					if (patrolNodes.Length > 1)  // 巡逻节点大于1
 					{
 						// Distance bands to the node: farther than the walk distance means run,
 						// between stop and walk means walk, closer than stop means halt. For
@@ -610,7 +610,10 @@ public class AI : MonoBehaviour
 						yield return new WaitForSeconds(cycleTime);
 					}
 					//把当前目标设置为新的目标向量
-					myAgent.SetDestination(targetVector);
+					if (!isDie_b)
+					{
+						myAgent.SetDestination(targetVector);
+					}
 					break;
 				}
 
@@ -756,7 +759,10 @@ public class AI : MonoBehaviour
 					}
 					yield return new WaitForSeconds(m_CycleTime);
 					//把当前目标设置为新的目标向量
-					myAgent.SetDestination(targetVector);
+					if (!isDie_b)
+					{
+						myAgent.SetDestination(targetVector);
+					}
 					break;
 				}
 				case AI.CurrentActionState.Shoot:   // 发射状态
@@ -896,9 +902,9 @@ public class AI : MonoBehaviour
 
 								FireNum++;
 								UsedBulletNum++;
-								// The bullet is counted before this test, so the 15th burst shot
-								// reloads in the same pass.
-								if (UsedBulletNum == 15)
+								// The bullet is counted before this test, so the 15th shot, or the
+								// first burst shot after a 15th single shot, reloads in the same pass.
+								if (UsedBulletNum >= 15)
 								{
 									myAnimator.SetBool("isReload", true);
 									yield return new WaitForSeconds(2f);

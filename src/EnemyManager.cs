@@ -36,12 +36,11 @@ public class EnemyManager : MonoBehaviour
 	{
 	    OnCreatePool();
         EnemyRespawnPoints = GameObject.FindGameObjectsWithTag("EnemyRespawnPoint");
-	    for (int i = 0; i < EnemyCount; i++)
+	    for (int i = 0; i < EnemyCount && EnemyRespawnPoints.Length > 0; i++)
 	    {
             // The int overload of Random.Range excludes its upper bound, so the index runs from 0
-            // to Length-2 and the last point is never picked. With a single respawn point the
-            // range is (0, 0), which gives 0.
-            int idx = Random.Range(0, EnemyRespawnPoints.Length-1);
+            // to Length-1 and any point may be picked. With no respawn point nothing is picked.
+            int idx = Random.Range(0, EnemyRespawnPoints.Length);
 	        Debug.Log("idx:" + idx);
             Debug.Log("idx:" + EnemyRespawnPoints[idx].transform.position);
 	        Debug.Log("i:"+i);

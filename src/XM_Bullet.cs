@@ -186,6 +186,7 @@ public class XM_Bullet : MonoBehaviour
         if (Physics.Raycast(myTransform.position, myTransform.forward, out myHit, speed * Time.deltaTime, LayerMask))
         {
             myTransform.position = myHit.point;
+            canFire_b = false;
             DoHit();
         }
         else

@@ -157,7 +157,10 @@ public class XM_DamageHandler : MonoBehaviour
                 int deathRandom = UnityEngine.Random.Range(0, deathSounds.Length);
                 XM_SoundManager.Play3DSound(transform.position, deathSounds[deathRandom], XM_SoundManager.SoundVolume, 0);
             }
-            XM_SoundManager.Play2DSound(enemyDown, XM_SoundManager.SoundVolume, 1);
+            if (enemyDown != null && XM_SoundManager != null)
+            {
+                XM_SoundManager.Play2DSound(enemyDown, XM_SoundManager.SoundVolume, 1);
+            }
 
             //Disable colliders in case an earlier firing order has gone off
             Collider[] cols = gameObject.GetComponentsInChildren<Collider>();

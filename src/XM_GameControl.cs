@@ -749,18 +749,18 @@ public class XM_GameControl : MonoBehaviour
 			StopCoroutine ("TimerCount");
 			// Raises the saved unlock cap only when the level just cleared is the furthest one
 			// reached on this map.
-			if (SceneManager.GetActiveScene().name == "DustWall" && XM_Data.DustWall_CurrentLevelCount == XM_Data.DustWall_MaxLevelCount)
+			if (SceneManager.GetActiveScene().name == "DustWall" && CurrentLevelCount == XM_Data.DustWall_MaxLevelCount)
 			{
 				XM_Data.DustWall_MaxLevelCount++;
 				PlayerPrefs.SetInt ("DustWall_MaxLevelCount", XM_Data.DustWall_MaxLevelCount);
 			}
-			if (SceneManager.GetActiveScene().name == "IceWall" && XM_Data.IceWall_CurrentLevelCount == XM_Data.IceWall_MaxLevelCount)
+			if (SceneManager.GetActiveScene().name == "IceWall" && CurrentLevelCount == XM_Data.IceWall_MaxLevelCount)
 			{
 				XM_Data.IceWall_MaxLevelCount++;
 				PlayerPrefs.SetInt ("IceWall_MaxLevelCount", XM_Data.IceWall_MaxLevelCount);
 
 			}
-			if (SceneManager.GetActiveScene().name == "DustCastle" && XM_Data.DustCastle_CurrentLevelCount == XM_Data.DustCastle_MaxLevelCount)
+			if (SceneManager.GetActiveScene().name == "DustCastle" && CurrentLevelCount == XM_Data.DustCastle_MaxLevelCount)
 			{
 				XM_Data.DustCastle_MaxLevelCount++;
 				PlayerPrefs.SetInt ("DustCastle_MaxLevelCount", XM_Data.DustCastle_MaxLevelCount);
@@ -862,6 +862,7 @@ public class XM_GameControl : MonoBehaviour
 		{
 			myXM_SoundManager.Play2DSound (buttonSound, XM_SoundManager.SoundVolume, 0);
 		}
+		hasClickSettingBtn = true;
 		vp_TimeUtility.Paused = true;
 	}
 
@@ -1295,6 +1296,11 @@ public class XM_GameControl : MonoBehaviour
 				Timer.Cancel();
 				OnGameOver();
 			},Timer);
+			vp_Timer.Handle Timer2=new vp_Timer.Handle();
+			vp_Timer.In(2f,()=>{
+				Timer2.Cancel();
+				GameIsOver();
+			},Timer2);
 			myXM_PlayerInventory.OnUpdateAmmo();
 			GameOverLabel.text = "TIME  OUT!";
 			EnemyHeadshotCountLabel_GameOver.text = EnemyHeadShotCount.ToString ();

@@ -24,7 +24,7 @@ public class XM_LevelBGSound : MonoBehaviour
         // does not restart the music.
         while (XM_SoundManager.isMuteMusic_b == false)
         {
-            if (LevelBGSounds != null)
+            if (LevelBGSounds != null && LevelBGSounds.Length > 0)
             {
                 int randomCount = UnityEngine.Random.Range(0, LevelBGSounds.Length);
                 BGMusicAudioSource.clip = LevelBGSounds[randomCount];

@@ -20,7 +20,7 @@ public class XM_LevelButton : MonoBehaviour
 
     /// <summary>
     /// A level at or below the map's Max moves Current into Last and makes the button's number
-    /// Current. A higher, locked level only plays the sound and changes no data.
+    /// Current. A higher, locked level only plays the warning sound and changes no data.
     /// </summary>
     public void ChangeLevelIndex()
     {
@@ -40,7 +40,7 @@ public class XM_LevelButton : MonoBehaviour
             else {
                 if (myXM_SoundManager != null)
                 {
-                    myXM_SoundManager.Play2DSound(selectedSound, XM_SoundManager.SoundVolume * 0.5f, 0);
+                    myXM_SoundManager.Play2DSound(warningSound, XM_SoundManager.SoundVolume * 0.5f, 0);
                 }
             }
 
@@ -64,7 +64,7 @@ public class XM_LevelButton : MonoBehaviour
             {
                 if (myXM_SoundManager != null)
                 {
-                    myXM_SoundManager.Play2DSound(selectedSound, XM_SoundManager.SoundVolume * 0.5f, 0);
+                    myXM_SoundManager.Play2DSound(warningSound, XM_SoundManager.SoundVolume * 0.5f, 0);
                 }
             }
 

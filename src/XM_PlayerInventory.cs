@@ -262,14 +262,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_MAC10_Count != 0 && !hasGetMAC10)
         {
-            if (XM_Data.has_MAC10_Count >= 30)
+            if (XM_Data.has_MAC10Bullet_Count >= 30)
             {
                 myInventory.TryGiveUnitBank(MAC10, 30, 4);
-                myInventory.TryGiveUnits(MAC10_Bullet, XM_Data.has_MAC10_Count - 30);
+                myInventory.TryGiveUnits(MAC10_Bullet, XM_Data.has_MAC10Bullet_Count - 30);
             }
             else
             {
-                myInventory.TryGiveUnitBank(MAC10, XM_Data.has_MAC10_Count, 4);
+                myInventory.TryGiveUnitBank(MAC10, XM_Data.has_MAC10Bullet_Count, 4);
             }
 
             hasGetMAC10 = true;
@@ -278,14 +278,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_P90_Count != 0 && !hasGetP90)
         {
-            if (XM_Data.has_P90_Count >= 50)
+            if (XM_Data.has_P90Bullet_Count >= 50)
             {
                 myInventory.TryGiveUnitBank(P90, 50, 5);
-                myInventory.TryGiveUnits(P90_Bullet, XM_Data.has_P90_Count - 50);
+                myInventory.TryGiveUnits(P90_Bullet, XM_Data.has_P90Bullet_Count - 50);
             }
             else
             {
-                myInventory.TryGiveUnitBank(P90, XM_Data.has_P90_Count, 5);
+                myInventory.TryGiveUnitBank(P90, XM_Data.has_P90Bullet_Count, 5);
             }
 
             hasGetP90 = true;
@@ -294,14 +294,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_AUG_Count != 0 && !hasGetAUG)
         {
-            if (XM_Data.has_AUG_Count >= 30)
+            if (XM_Data.has_AUGBullet_Count >= 30)
             {
                 myInventory.TryGiveUnitBank(AUG, 30, 6);
-                myInventory.TryGiveUnits(AUG_Bullet, XM_Data.has_AUG_Count - 30);
+                myInventory.TryGiveUnits(AUG_Bullet, XM_Data.has_AUGBullet_Count - 30);
             }
             else
             {
-                myInventory.TryGiveUnitBank(AUG, XM_Data.has_AUG_Count, 6);
+                myInventory.TryGiveUnitBank(AUG, XM_Data.has_AUGBullet_Count, 6);
             }
             
             hasGetAUG = true;
@@ -309,14 +309,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_MP5_Count != 0 && !hasGetMP5)
         {
-            if (XM_Data.has_MP5_Count >= 30)
+            if (XM_Data.has_MP5Bullet_Count >= 30)
             {
                 myInventory.TryGiveUnitBank(MP5, 30, 7);
-                myInventory.TryGiveUnits(MP5_Bullet, XM_Data.has_MP5_Count - 30);
+                myInventory.TryGiveUnits(MP5_Bullet, XM_Data.has_MP5Bullet_Count - 30);
             }
             else
             {
-                myInventory.TryGiveUnitBank(MP5, XM_Data.has_MP5_Count, 7);
+                myInventory.TryGiveUnitBank(MP5, XM_Data.has_MP5Bullet_Count, 7);
             }
         
             hasGetMP5 = true;
@@ -325,14 +325,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_M3_Count != 0 && !hasGetM3)
         {
-            if (XM_Data.has_M3_Count >= 5)
+            if (XM_Data.has_M3Bullet_Count >= 5)
             {
                 myInventory.TryGiveUnitBank(M3, 5, 8);
-                myInventory.TryGiveUnits(M3_Bullet, XM_Data.has_M3_Count - 5);
+                myInventory.TryGiveUnits(M3_Bullet, XM_Data.has_M3Bullet_Count - 5);
             }
             else
             {
-                myInventory.TryGiveUnitBank(M3, XM_Data.has_M3_Count, 8);
+                myInventory.TryGiveUnitBank(M3, XM_Data.has_M3Bullet_Count, 8);
             }
    
             hasGetM3 = true;
@@ -340,14 +340,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_SG552_Count != 0 && !hasGetSG552)
         {
-            if (XM_Data.has_SG552_Count >= 50)
+            if (XM_Data.has_SG552Bullet_Count >= 50)
             {
                 myInventory.TryGiveUnitBank(SG552, 50, 9);
-                myInventory.TryGiveUnits(SG552_Bullet, XM_Data.has_SG552_Count - 50);
+                myInventory.TryGiveUnits(SG552_Bullet, XM_Data.has_SG552Bullet_Count - 50);
             }
             else
             {
-                myInventory.TryGiveUnitBank(SG552, XM_Data.has_SG552_Count, 9);
+                myInventory.TryGiveUnitBank(SG552, XM_Data.has_SG552Bullet_Count, 9);
             }
    
             hasGetSG552 = true;
@@ -355,14 +355,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
         if (XM_Data.has_AWP_Count != 0 && !hasGetAWP)
         {
-            if (XM_Data.has_AWP_Count >= 5)
+            if (XM_Data.has_AWPBullet_Count >= 5)
             {
                 myInventory.TryGiveUnitBank(AWP, 5, 10);
-                myInventory.TryGiveUnits(AWP_Bullet, XM_Data.has_AWP_Count - 5);
+                myInventory.TryGiveUnits(AWP_Bullet, XM_Data.has_AWPBullet_Count - 5);
             }
             else
             {
-                myInventory.TryGiveUnitBank(AWP, XM_Data.has_AWP_Count, 10);
+                myInventory.TryGiveUnitBank(AWP, XM_Data.has_AWPBullet_Count, 10);
             }
 
             hasGetAWP = true;
@@ -656,14 +656,14 @@ public class XM_PlayerInventory : MonoBehaviour
         }
 
 
-        //如果有手雷则补充5颗MP5子弹
+        //如果有手雷则补充5颗手雷
         if (XM_Data.has_Grenade_Count != 0)
         {
-            myInventory.TryGiveUnits(MP5_Bullet, 5);
+            myInventory.TryGiveUnits(Grenade_Bullet, 5);
 
             XM_Utility.Activate(tipsLabel.gameObject, true);
             tipsLabel.effectColor = Color.green;
-            tipsLabel.text = "Add MP5 Bullets";
+            tipsLabel.text = "Add Grenades";
             tipsAnimation.Play("TipsShow");
         }
     }

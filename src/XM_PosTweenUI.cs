@@ -46,17 +46,21 @@ public class XM_PosTweenUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Offsets are added, not assigned, so each call shifts the tweens by the Start offset once
-    /// more.
+    /// The tweens already carry the last offset, so only its change since then is added: a call
+    /// after the widget moved follows the move once, and a call with no move changes nothing.
     /// </summary>
     public void ReMatchPos()
     {
+        float lastOffsetX = offsetX;
+        float lastOffsetY = offsetY;
+        offsetX = transform.localPosition.x - InitialPosInEditor.x;
+        offsetY = transform.localPosition.y - InitialPosInEditor.y;
         for (int i = 0; i < PosTweens.Length; i++)
         {
-            PosTweens[i].from.x += offsetX;
-            PosTweens[i].from.y += offsetY;
-            PosTweens[i].to.x += offsetX;
-            PosTweens[i].to.y += offsetY;
+            PosTweens[i].from.x += offsetX - lastOffsetX;
+            PosTweens[i].from.y += offsetY - lastOffsetY;
+            PosTweens[i].to.x += offsetX - lastOffsetX;
+            PosTweens[i].to.y += offsetY - lastOffsetY;
         }
     }
 }

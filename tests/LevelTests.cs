@@ -246,7 +246,8 @@ public class LevelTests : GameTest, IDisposable
     [Fact]
     public void L7_KillingEveryEnemyPaysCountsSavesAndPassesTheLevel()
     {
-        XM_GameControl gc = Play();
+        XM_Data.DustWall_MaxLevelCount = 2;
+        XM_GameControl gc = Play("DustWall", 2);
         SetField(gc, "LeftSecondTime", 125);
         foreach (AI ai in Enemies()) ai.SendMessage("Damage", 1000f);
         Assert.Equal(500, PlayerPrefs.GetInt("CoinCount"));
@@ -254,7 +255,7 @@ public class LevelTests : GameTest, IDisposable
         Assert.Equal(5, PlayerPrefs.GetInt("TotalNumberOfKillEnemies"));
         Assert.Equal("500", gc.MoneyCountLabel.text);
         Assert.Equal("0", gc.EnemyLeftCountLabel.text);
-        Assert.Equal(2, PlayerPrefs.GetInt("DustWall_MaxLevelCount"));
+        Assert.Equal(3, PlayerPrefs.GetInt("DustWall_MaxLevelCount"));
         Assert.Equal("5", gc.EnemyKillCount_PassLevel.text);
         Assert.Equal("5 X 100", gc.KillRewardsCount_PassLevel.text);
         Assert.Equal("0", gc.EnemyHeadshotCount_PassLevel.text);
@@ -468,6 +469,23 @@ public class LevelTests : GameTest, IDisposable
         Assert.True(Ammo("Deagle", 1).Item2 + Ammo("AK47", 2).Item2 + Ammo("M4A1", 3).Item2 > spare);
         Assert.StartsWith("Add ", inventory.tipsLabel.text);
 
+        // A weapon list update gives each owned gun its saved rounds; a grenade pickup gives grenades.
+        string[] bought = { "MAC10", "P90", "AUG", "MP5", "M3", "SG552" };
+        foreach (string gun in bought)
+        {
+            typeof(XM_Data).GetField("has_" + gun + "_Count").SetValue(null, 1);
+            typeof(XM_Data).GetField("has_" + gun + "Bullet_Count").SetValue(null, 60);
+        }
+        XM_Data.has_Grenade_Count = 1;
+        inventory.AddGrenadeBullet();
+        inventory.OnUpdateWeaponList();
+        for (int i = 0; i < bought.Length; i++)
+        {
+            (int loaded, int left) = Ammo(bought[i], i + 4);
+            Assert.Equal(60, loaded + left);
+        }
+        Assert.Equal((1, 5), Ammo("Grenade", 11));
+
         gc.OnShowPausePanel();
         Assert.Equal(Ammo("AK47", 2).Item1 + Ammo("AK47", 2).Item2, PlayerPrefs.GetInt("has_AK47Bullet_Count"));
         Assert.Equal(Ammo("M4A1", 3).Item1 + Ammo("M4A1", 3).Item2, PlayerPrefs.GetInt("has_M4A1Bullet_Count"));
@@ -566,7 +584,9 @@ public class LevelTests : GameTest, IDisposable
 
         EnemyManager manager = new GameObject("EnemyManager").AddComponent<EnemyManager>();
         manager.m_PoolManager.Add(new EnemyManager.XM_PoolManager { Perfab = gc.Crate_Null, Amount = 2 });
+        manager.EnemyCount = 100;
         Host.Wait(0.05f);
+        Assert.Contains("idx:11", Debug.Logged);
         Assert.Equal(2, manager.GetComponentsInChildren<XM_CrateGetBullet>(true).Length);
         GameObject crate = manager.SpawnObj(gc.Crate_Null, Vector3.one, Quaternion.identity);
         Assert.True(crate.activeSelf);
@@ -642,6 +662,14 @@ public class LevelTests : GameTest, IDisposable
         TweenPosition tween = gc.GuidePanel.GetComponent<TweenPosition>();
         Assert.Equal(new Vector3(40, -790, 0), tween.from);
         Assert.Equal(new Vector3(40, 10, 0), tween.to);
+        // Once the panel stands at its place, a new match follows only a move of the panel.
+        Host.Wait(1f);
+        XM_PosTweenUI layout = gc.GuidePanel.GetComponent<XM_PosTweenUI>();
+        layout.ReMatchPos();
+        Assert.Equal(new Vector3(40, -790, 0), tween.from);
+        gc.GuidePanel.transform.localPosition = new Vector3(60, 10, 0);
+        layout.ReMatchPos();
+        Assert.Equal(new Vector3(60, 10, 0), tween.to);
 
         GameObject blood = Host.Find("BloodSplat");
         blood.transform.position += Vector3.one;
@@ -688,7 +716,8 @@ public class LevelTests : GameTest, IDisposable
     [InlineData(6, 8, 4, 15, 90, 15)]
     [InlineData(10, 8, 4, 15, 90, 15)]
     [InlineData(15, 7, 3, 15, 90, 13)]
-    [InlineData(21, 6, 3, 20, 90, 11)]
+    [InlineData(16, 6, 3, 20, 90, 11)]
+    [InlineData(26, 5, 2, 25, 100, 9)]
     [InlineData(35, 5, 2, 25, 100, 9)]
     [InlineData(40, 4, 2, 30, 110, 7)]
     [InlineData(41, 3, 2, 35, 120, 5)]
@@ -798,6 +827,7 @@ public class LevelTests : GameTest, IDisposable
         List<XM_DamageHandler> enemies = Enemies().Select(e => e.GetComponent<XM_DamageHandler>()).ToList();
         enemies[0].myDestroyMode = XM_DamageHandler.DestroyMode.NowDestroy;
         enemies[2].myDestroyMode = XM_DamageHandler.DestroyMode.GameIsOverDestroy;
+        enemies[0].enemyDown = null;
         for (int i = 0; i < 3; i++) enemies[i].Damage(1000);
         Assert.False(enemies[0].gameObject.activeSelf);
         Host.Wait(1.9f);

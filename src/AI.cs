@@ -81,13 +81,13 @@ public class AI : MonoBehaviour
 	// crouchRunSpeed -> 蹲奔
 	public float crouchRunSpeed = 2f;
 	// 随机从站着跑或蹲着跑
-	private bool isRandomX_b = true;
-	private int x;
+	private bool isRandomApproachMode_b = true;
+	private int approachMode;
 
 
 	// 订阅自己射击组件
 	private bool hasStartShootMoreTime_b = false;
-	private int ShootTime = 0;
+	private int BurstShotNum = 0;
 	private XM_DamageHandler myDamageHandler;
 	private XM_AIShooter myShooter;
 
@@ -574,8 +574,7 @@ public class AI : MonoBehaviour
 								// The index was already advanced, so this tests the next node.
 								// Length / 2 is integer division. With 2 nodes both tests give 1,
 								// and the 50% branch wins.
-								int a = Random.Range(0, 2);
-								if (a == 0)
+								if (Random.Range(0, 2) == 0)
 								{
 									// haveAPatrolTarget_b stays true here. CheckAIState then moves
 									// the AI out of Patrol.
@@ -646,15 +645,15 @@ public class AI : MonoBehaviour
 						myAnimator.SetBool("isStandShoot", false);
 						myAnimator.SetBool("isCrouchShoot", false);
 						// Walk (0) or crouch-run (1) is picked once per approach. Random.Range on
-						// ints excludes the upper bound, so x is 0 or 1. The flag is set again on
-						// reaching stop distance, so the next approach re-rolls.
-						if (isRandomX_b)
+						// ints excludes the upper bound, so approachMode is 0 or 1. The flag is set
+						// again on reaching stop distance, so the next approach re-rolls.
+						if (isRandomApproachMode_b)
 						{
-							x = Random.Range(0, 2);
-							isRandomX_b = false;
+							approachMode = Random.Range(0, 2);
+							isRandomApproachMode_b = false;
 						}
 						
-						if (x == 0)
+						if (approachMode == 0)
 						{
 							isStand_b = true;
 							isCrouch_b = false;
@@ -666,7 +665,7 @@ public class AI : MonoBehaviour
 							myAnimator.SetBool("isCrouch", false);
 
 						}
-						else if (x == 1)
+						else if (approachMode == 1)
 						{
 							isStand_b = false;
 							isCrouch_b = true;
@@ -699,7 +698,7 @@ public class AI : MonoBehaviour
 								// Looking at a point at the AI's own height keeps the body
 								// upright.
 								transform.LookAt(new Vector3(Player.transform.position.x, transform.position.y, Player.transform.position.z));
-								if (x == 0)
+								if (approachMode == 0)
 								{
 									isStand_b = true;
 									isCrouch_b = false;
@@ -711,7 +710,7 @@ public class AI : MonoBehaviour
 									myAnimator.SetBool("isRun", false);
 								}
 
-								if (x == 1)
+								if (approachMode == 1)
 								{
 									isCrouch_b = true;
 									isStand_b = false;
@@ -722,13 +721,13 @@ public class AI : MonoBehaviour
 									myAnimator.SetBool("isRun", false);
 									myAnimator.SetBool("isWalk", false);
 								}
-								isRandomX_b = true;
+								isRandomApproachMode_b = true;
 							}
 						}
 						else
 						{
 							myAgent.Resume();
-							if (x == 0)
+							if (approachMode == 0)
 							{
 								isStand_b = true;
 								isCrouch_b = false;
@@ -741,7 +740,7 @@ public class AI : MonoBehaviour
 								myAnimator.SetBool("isRun", false);
 							}
 
-							if (x == 1)
+							if (approachMode == 1)
 							{
 								isCrouch_b = true;
 								isStand_b = false;
@@ -753,7 +752,7 @@ public class AI : MonoBehaviour
 								myAnimator.SetBool("isRun", false);
 								myAnimator.SetBool("isStand", false);
 							}
-							isRandomX_b = true;
+							isRandomApproachMode_b = true;
 						}
 						yield return new WaitForSeconds(m_SearchDelay);
 					}
@@ -847,10 +846,10 @@ public class AI : MonoBehaviour
 
 									UsedBulletNum++;
 									// 随机十分之四概率转为连续射击
-									int g = Random.Range(0, 10);
-									// g runs from 0 to 9, and 0 through 3 are four values, so
-									// there is a 40% chance to switch to burst.
-									if (g <= 3)
+									int burstRoll = Random.Range(0, 10);
+									// burstRoll runs from 0 to 9, and 0 through 3 are four values,
+									// so there is a 40% chance to switch to burst.
+									if (burstRoll <= 3)
 									{
 										isShootOne_b = false;
 									}
@@ -871,24 +870,24 @@ public class AI : MonoBehaviour
 									// The int upper bound is exclusive. (2,3) always gives 2,
 									// (2,4) gives 2 to 3, (2,5) gives 2 to 4, and (2,6) gives 2 to
 									// 5.
-									ShootTime = Random.Range(2, 3);
+									BurstShotNum = Random.Range(2, 3);
 								}
 								if (XM_GameControl.Instance.CurrentLevelCount > 10 && XM_GameControl.Instance.CurrentLevelCount <= 20)
 								{
-									ShootTime = Random.Range(2, 4);
+									BurstShotNum = Random.Range(2, 4);
 								}
 								if (XM_GameControl.Instance.CurrentLevelCount > 20 && XM_GameControl.Instance.CurrentLevelCount <= 40)
 								{
-									ShootTime = Random.Range(2, 5);
+									BurstShotNum = Random.Range(2, 5);
 								}
 								if (XM_GameControl.Instance.CurrentLevelCount > 40)
 								{
-									ShootTime = Random.Range(2, 6);
+									BurstShotNum = Random.Range(2, 6);
 								}
 								hasStartShootMoreTime_b = true;
 							}
 							// 匀速射击
-							if (FireNum < ShootTime)
+							if (FireNum < BurstShotNum)
 							{
 								if (isStand_b)
 								{
@@ -919,11 +918,11 @@ public class AI : MonoBehaviour
 								
 							}
 							//当射击标识符射满一轮时，初始化发射第一颗子弹命中AI，关闭站着射击标识，重置射击标识符为0
-							else if (FireNum == ShootTime)
+							else if (FireNum == BurstShotNum)
 							{
 								myAnimator.SetBool("isStandShoot", false);     // 关闭射击状态，AI移动到其他位置处继续循环
 								myAnimator.SetBool("isCrouchShoot", false);
-								// A finished burst returns to single-shot mode. ShootTime is
+								// A finished burst returns to single-shot mode. BurstShotNum is
 								// rolled again on the next burst.
 								isShootOne_b = true;
 								FireNum = 0;

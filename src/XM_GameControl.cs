@@ -396,7 +396,6 @@ public class XM_GameControl : MonoBehaviour
 		SceneManager.LoadScene ("Home");
 		Destroy (Player);
 		GameIsOver();
-		Destroy(gameObject);
 	}
 
 	//加载下一关
@@ -1236,7 +1235,7 @@ public class XM_GameControl : MonoBehaviour
 		{
 			XM_Utility.Destroy (CrateArray [i]);
 			// Restores each crate's health to its maximum as part of clearing the crates.
-			CrateArray [i].gameObject.GetComponent<vp_DamageHandler>().CurrentHealth = CrateArray [i].gameObject.GetComponent<vp_DamageHandler>().MaxHealth;
+			CrateArray [i].GetComponent<vp_DamageHandler>().CurrentHealth = CrateArray [i].GetComponent<vp_DamageHandler>().MaxHealth;
 		}
 	}
 
@@ -1332,10 +1331,10 @@ public class XM_GameControl : MonoBehaviour
 	{
 		// Keeps two decimals by truncating toward zero, with no rounding. For example 0.537 gives
 		// 0.53 and -1.237 gives -1.23.
-		float float_temp =  f- (int) f ;
-		float_temp *= 100;
-		int int_temp = (int) float_temp;
-		return (int) f + ((float)int_temp / 100) ;
+		float fraction =  f- (int) f ;
+		fraction *= 100;
+		int hundredths = (int) fraction;
+		return (int) f + ((float)hundredths / 100) ;
 	}
 
 	//观看游戏失败后的插屏广告

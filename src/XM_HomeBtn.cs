@@ -29,10 +29,6 @@ public class XM_HomeBtn : MonoBehaviour
     public AudioClip p90Sound;
     public AudioClip augSound;
 
-    /// <summary>
-    /// Shared state for the level grid. CurrentPageNum is 1-based, and CurrentSelectId is a 0-based
-    /// slot on a page.
-    /// </summary>
     int RandomID;
 
     AudioClip onStartSound;
@@ -1710,17 +1706,17 @@ public class XM_HomeBtn : MonoBehaviour
             MaxLevelCount = XM_Data.IceWall_MaxLevelCount;
         }
 
-        // Recorder2 is the last open 0-based slot on the final unlocked page. With 17 unlocked it
-        // is 1, and with 30 unlocked it is 14 because the page is full.
-        int Recorder2;
+        // lastOpenSlot is the last open 0-based slot on the final unlocked page. With 17 unlocked
+        // it is 1, and with 30 unlocked it is 14 because the page is full.
+        int lastOpenSlot;
 
         if (MaxLevelCount % LevelNumInOnePage == 0)
         {
-            Recorder2 = LevelNumInOnePage - 1;
+            lastOpenSlot = LevelNumInOnePage - 1;
         }
         else
         {
-            Recorder2 = MaxLevelCount % LevelNumInOnePage - 1;
+            lastOpenSlot = MaxLevelCount % LevelNumInOnePage - 1;
         }
 
         for (int i = 0; i < LevelLabels.Length; i++)
@@ -1730,13 +1726,13 @@ public class XM_HomeBtn : MonoBehaviour
 
             if (CurrentPageNum == ((MaxLevelCount - 1) / LevelNumInOnePage) + 1)
             {
-                if (i <= Recorder2 && i != CurrentSelectId)
+                if (i <= lastOpenSlot && i != CurrentSelectId)
                 {
                     LevelBGs[i].spriteName = "MiniMap";
                     LevelBGs[i].color = Color.green;
                     LevelLabels[i].enabled = true;
                 }
-                else if (i <= Recorder2 && i == CurrentSelectId)
+                else if (i <= lastOpenSlot && i == CurrentSelectId)
                 {
                     // The selected slot is shown as selected only on the page it was chosen from.
                     // On other pages the same slot index is drawn as an ordinary unlocked level.
@@ -1792,16 +1788,12 @@ public class XM_HomeBtn : MonoBehaviour
     /// </summary>
     private float Round(float f)
     {
-        float Recorder01;
+        float fraction = f - (int)f;
+        fraction *= 100;
 
-        Recorder01 = f - (int)f;
-        Recorder01 *= 100;
+        int hundredths = (int)fraction;
 
-        int Recorder02;
-
-        Recorder02 = (int)Recorder01;
-
-        return (int)f + (float)Recorder02 / 100;
+        return (int)f + (float)hundredths / 100;
     }
 
     /// <summary>
@@ -3158,9 +3150,9 @@ public class XM_HomeBtn : MonoBehaviour
         }
         else if (Advertisement.IsReady("rewardedVideo2"))
         {
-            var options2 = new ShowOptions();
-            options2.resultCallback = HandleShowResult2;
-            Advertisement.Show("rewardedVideo2",options2);
+            var options = new ShowOptions();
+            options.resultCallback = HandleShowResult2;
+            Advertisement.Show("rewardedVideo2",options);
             Debug.Log("rewardedVideo2");
 
         }
@@ -3198,9 +3190,9 @@ public class XM_HomeBtn : MonoBehaviour
         }
     }
 
-    private void HandleShowResult2(ShowResult result2)
+    private void HandleShowResult2(ShowResult result)
     {
-        switch (result2)
+        switch (result)
         {
             case ShowResult.Finished:
                 OnSuccessWatchRewardsVideo();

@@ -114,7 +114,7 @@ public class EnemyManager : MonoBehaviour
 
         for (int i = 0; i < amount; i++)
         {
-            GameObject go = Instantiate(prefab, position, rotation) as GameObject;
+            GameObject go = Instantiate(prefab, position, rotation);
             go.transform.parent = m_Transform;
             // The name is reset to the prefab's name so the clone is not suffixed "(Clone)" and
             // still matches its pool key.

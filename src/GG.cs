@@ -165,8 +165,6 @@ public class GG : MonoBehaviour
 
     void RequestBanner()
     {
-        string adUnitId = "ca-app-pub-3940256099942544/6300978111";
-
         // Create a banner at the bottom of the screen.
         bannerView = new BannerView(adUntId, AdSize.IABBanner, AdPosition.Bottom);
 
@@ -184,8 +182,6 @@ public class GG : MonoBehaviour
     /// </summary>
     public void RequestInterstitial_GameOver()
     {
-        string adUnitId = "ca-app-pub-3940256099942544/1033173712";
-
         // Initialize an InterstitialAd.
         interstitial_gameover = new InterstitialAd(adUnItId);
         // Called when an ad request has successfully loaded.
@@ -205,8 +201,6 @@ public class GG : MonoBehaviour
 
     public void RequestInterstitial_Other()
     {
-        string adUnitId = "ca-app-pub-3940256099942544/1033173712";
-
         // Initialize an InterstitialAd.
         interstitial_other = new InterstitialAd(adUnitid);
         // Called when an ad request has successfully loaded.
@@ -226,8 +220,6 @@ public class GG : MonoBehaviour
 
     public void RequestRewardBasedVideo()
     {
-        string adUnitId = "ca-app-pub-0000000000000000/0000000000";
-
         // Load the rewarded video ad with the request.
         rewardBasedVideo.LoadAd(request, adUnItid);
     }

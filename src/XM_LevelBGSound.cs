@@ -26,14 +26,13 @@ public class XM_LevelBGSound : MonoBehaviour
         {
             if (LevelBGSounds != null && LevelBGSounds.Length > 0)
             {
-                int randomCount = UnityEngine.Random.Range(0, LevelBGSounds.Length);
-                BGMusicAudioSource.clip = LevelBGSounds[randomCount];
+                int randomIndex = UnityEngine.Random.Range(0, LevelBGSounds.Length);
+                BGMusicAudioSource.clip = LevelBGSounds[randomIndex];
                 if (XM_SoundManager.SoundVolume > 0.5f)
                 {
                     // Volumes above 0.5 are lowered by up to 0.2 at random. At 0.8 the result lies
                     // between 0.6 and 0.8.
-                    float tempR = UnityEngine.Random.Range(XM_SoundManager.SoundVolume - 0.2f, XM_SoundManager.SoundVolume);
-                    BGMusicAudioSource.volume = tempR;
+                    BGMusicAudioSource.volume = UnityEngine.Random.Range(XM_SoundManager.SoundVolume - 0.2f, XM_SoundManager.SoundVolume);
                 }
                 else {
                     BGMusicAudioSource.volume = XM_SoundManager.SoundVolume;

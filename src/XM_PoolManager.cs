@@ -91,7 +91,7 @@ public class XM_PoolManager : MonoBehaviour {
 
         for (int i = 0; i < amount; ++i)
         {
-            GameObject availableObject = Instantiate(prefab, position, rotation) as GameObject;     //实例化预制对象
+            GameObject availableObject = Instantiate(prefab, position, rotation);     //实例化预制对象
 
             // New instances start inactive, so they stay hidden until Spawn hands them out.
             XM_Utility.Activate(availableObject, false); //激活对象（AvailableObject）为false

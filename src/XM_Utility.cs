@@ -22,7 +22,7 @@ public static class XM_Utility
         {
             return XM_PoolManager.Spawn(original, position, rotation, parent);
         }
-        GameObject obj = Object.Instantiate(original, position, rotation) as GameObject;
+        GameObject obj = Object.Instantiate(original, position, rotation);
         obj.transform.parent = parent;
         return obj;
     }

@@ -74,17 +74,17 @@ public class CoverNodeScript : MonoBehaviour
         return hideNodePosition;
     }
 
-    public void ActiveNode(float t)
+    public void ActiveNode(float delay)
     {
-        StartCoroutine(EnableThisNode(t));
+        StartCoroutine(EnableThisNode(delay));
     }
     /// <summary>
     /// Nothing stops several calls from overlapping, and the node turns active when the first delay
     /// ends.
     /// </summary>
-    IEnumerator EnableThisNode(float t)
+    IEnumerator EnableThisNode(float delay)
     {
-        yield return new WaitForSeconds(t);
+        yield return new WaitForSeconds(delay);
         isActive_b = true;
     }
     public void DeActiveNode()
@@ -97,9 +97,9 @@ public class CoverNodeScript : MonoBehaviour
         return isOccupied_b;
     }
 
-    public void SetOccupied(bool b)
+    public void SetOccupied(bool occupied)
     {
-        isOccupied_b = b;
+        isOccupied_b = occupied;
     }
 
 }

@@ -235,8 +235,8 @@ public class XM_DamageHandler : MonoBehaviour
             gameObject.SendMessage("OnDie", SendMessageOptions.DontRequireReceiver);
             if (headShotSounds != null && headShotSounds.Length > 0 && XM_SoundManager != null)
             {
-                int deathRandom = UnityEngine.Random.Range(0, headShotSounds.Length);
-                XM_SoundManager.Play3DSound(transform.position, headShotSounds[deathRandom], XM_SoundManager.SoundVolume, 0);
+                int headShotRandom = UnityEngine.Random.Range(0, headShotSounds.Length);
+                XM_SoundManager.Play3DSound(transform.position, headShotSounds[headShotRandom], XM_SoundManager.SoundVolume, 0);
             }
             if (headShotVoice != null && XM_SoundManager != null){
                 XM_SoundManager.Play2DSound(headShotVoice,XM_SoundManager.SoundVolume, 1);

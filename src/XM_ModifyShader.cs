@@ -3,7 +3,7 @@ using UnityEngine;
 public class XM_ModifyShader : MonoBehaviour {
 
 	private Material[] meshMaterials;
-	private int x = 0;
+	private int changeCount = 0;
 
 	/// <summary>
 	/// Calls alternate: odd calls (1st, 3rd) set the Unlit lightmap shader, even calls set Diffuse.
@@ -12,8 +12,8 @@ public class XM_ModifyShader : MonoBehaviour {
 	public void OnChangeShader(){
 		meshMaterials = gameObject.GetComponent<MeshRenderer> ().sharedMaterials;
 
-		x++;
-		if (x % 2 == 0) {
+		changeCount++;
+		if (changeCount % 2 == 0) {
 			for (int i = 0;i<meshMaterials.Length;i++) {
 				if(meshMaterials[i].shader != Shader.Find("Mobile/Diffuse")){
 					meshMaterials[i].shader = Shader.Find("Mobile/Diffuse");

@@ -32,17 +32,8 @@ public class XM_PosTweenUI : MonoBehaviour
 
         AfterMatchPos = transform.localPosition;
         // The offset is how far layout moved the widget: editor x 100 moved to x 140 gives +40 on
-        // every tween's from and to.
-        offsetX = AfterMatchPos.x - InitialPosInEditor.x;
-        offsetY = AfterMatchPos.y - InitialPosInEditor.y;
- 
-        for (int i = 0; i < PosTweens.Length; i++)
-        {
-            PosTweens[i].from.x += offsetX;
-            PosTweens[i].from.y += offsetY;
-            PosTweens[i].to.x += offsetX;
-            PosTweens[i].to.y += offsetY;
-        }
+        // every tween's from and to. No offset is applied yet, so the whole offset is added.
+        ReMatchPos();
     }
 
     /// <summary>
